@@ -43,6 +43,11 @@ namespace Plugins.NativePlugin
 			UnityBridge.onStoreInitializeFailed();
 		}
 		
+		public override void InitiatePurchase( string productId )
+		{
+			UnityBridge.onPurchaseFailed( "stub" );
+		}
+
 		[Obsolete( "Deprecated", true )]
 		public override void RestorePurchase( string productId )
 		{
@@ -68,6 +73,25 @@ namespace Plugins.NativePlugin
 			return new AreaInsets( new int[4] );
 		}
 
+		public override ulong AvailableInternalSize()
+		{
+			return 0;
+		}
+
+		public override void ShowAppUpdateDialog()
+		{
+			UnityBridge.onAppUpdateResult();
+		}
+
+		public override void ShowGdprConfirmDialog()
+		{
+			UnityBridge.onGdprConfirmResult();
+		}
+
+		public override void ShowShareDialog( string title, string message, string url )
+		{
+		}
+
 		public override void SetPreferenceString( string key, string value )
 		{
 		}
@@ -82,8 +106,28 @@ namespace Plugins.NativePlugin
 			UnityBridge.onVkInitialized( "stub" );
 		}
 
+		public override void AuthorizeVk()
+		{
+			UnityBridge.onVkAuthorizeFailed();
+		}
+
+		public override string GetAccessTokenVk()
+		{
+			return $@"{{""user_id"": ""{string.Empty}"", ""access_token"": ""{string.Empty}""}}";
+		}
+
 		public override void LogoutVk()
 		{
+		}
+
+		public override bool IsLoggedInVk()
+		{
+			return false;
+		}
+
+		public override void AppRequestVk( string type, string userId, string text, string key )
+		{
+			UnityBridge.onVkRequestResult( string.Empty );
 		}
 
 		public override void JoinGroupVk( string groupId )

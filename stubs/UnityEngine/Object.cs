@@ -1,0 +1,97 @@
+// Stand-in for the engine's Object (UnityEngine): a named object that can be destroyed; a destroyed
+// object compares equal to null, as in the engine.
+namespace UnityEngine
+{
+	public class Object
+	{
+		internal bool destroyed;
+
+		public virtual string name { get; set; }
+
+		/// <summary>
+		/// The object goes at the end of the frame; a component goes from its game object.
+		/// </summary>
+		public static void Destroy(Object obj)
+		{
+			if (obj != null)
+			{
+				Host.destroyQueue.Add(obj);
+			}
+		}
+
+		public static bool operator ==(Object a, Object b)
+		{
+			bool aNull = ReferenceEquals(a, null) || a.destroyed;
+			bool bNull = ReferenceEquals(b, null) || b.destroyed;
+			if (aNull || bNull)
+			{
+				return aNull && bNull;
+			}
+			return ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		public static implicit operator bool(Object obj)
+		{
+			return obj != null;
+		}
+
+		public override bool Equals(object other)
+		{
+			return other is Object o ? this == o : other == null && destroyed;
+		}
+
+		public override int GetHashCode()
+		{
+			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
+		}
+
+		public override string ToString()
+		{
+			return name + " (" + GetType().Name + ")";
+		}
+	}
+
+	public class ScriptableObject : Object
+	{
+		public static T CreateInstance<T>() where T : ScriptableObject
+		{
+			return (T)CreateInstance(typeof(T));
+		}
+
+		public static ScriptableObject CreateInstance(System.Type type)
+		{
+			return (ScriptableObject)System.Activator.CreateInstance(type, true);
+		}
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.Field)]
+	public sealed class SerializeField : System.Attribute
+	{
+	}
+
+	[System.AttributeUsage(System.AttributeTargets.Field)]
+	public class HeaderAttribute : System.Attribute
+	{
+		public readonly string header;
+
+		public HeaderAttribute(string header)
+		{
+			this.header = header;
+		}
+	}
+}
+
+namespace UnityEngine.Scripting
+{
+	/// <summary>
+	/// Keeps a member from being stripped from a build; nothing is stripped here.
+	/// </summary>
+	public class PreserveAttribute : System.Attribute
+	{
+	}
+}

@@ -1,0 +1,32 @@
+// Stand-in for the engine's Time (UnityEngine): the clock advances only with the frames that Host
+// runs, so a run is the same every time.
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float time { get; private set; }
+
+		public static float deltaTime { get; private set; }
+
+		public static float realtimeSinceStartup { get; private set; }
+
+		public static int frameCount { get; private set; }
+
+		public static float timeScale { get; set; } = 1f;
+
+		internal static void Advance(float seconds)
+		{
+			frameCount++;
+			realtimeSinceStartup += seconds;
+			deltaTime = seconds * timeScale;
+			time += deltaTime;
+		}
+
+		internal static void Reset()
+		{
+			time = deltaTime = realtimeSinceStartup = 0f;
+			frameCount = 0;
+			timeScale = 1f;
+		}
+	}
+}
