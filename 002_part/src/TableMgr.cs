@@ -4,7 +4,7 @@ using UnityEngine;
 using System.IO;
 using System.Security.Cryptography;
 using CodeStage.AntiCheat.ObscuredTypes;
-using Plugins.NativePlugin.NativePlugin;
+using static Plugins.NativePlugin.NativePlugin;
 
 using Odnoklassniki;
 

@@ -83,6 +83,7 @@ namespace UnityEngine
 			objects.Clear();
 			destroyQueue.Clear();
 			Resources.loaded.Clear();
+			PlayerPrefs.Reset();
 			Time.Reset();
 		}
 

@@ -15,6 +15,7 @@ namespace Game.Tests
 		protected GameTest()
 		{
 			Host.Reset();
+			Application.platform = RuntimePlatform.LinuxPlayer;
 			Application.persistentDataPath = Directory.CreateTempSubdirectory("game").FullName;
 			Console.SetOut(log);
 		}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class AchievInfo
+{
+    public AchievType achiev;
+    public int stage;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class ConstInfo
+{
+    public string name;
+    public int value;
+}

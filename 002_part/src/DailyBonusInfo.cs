@@ -1,0 +1,11 @@
+[System.Serializable]
+public class DailyBonusInfo
+{
+    public int day;
+    public int topdailybonusreward;
+    public int rewardhard;
+    public int rewardsoft1;
+    public int rewardsoft2;
+    public string rewardamulet;
+    public string rewardbonus;
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class LogInfo
+{
+    public string condition;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class PantheonInfo
+{
+    public int enable;
+    public BuildType build_type;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class PersInfo
+{
+    public int id;
+    public PersType pers;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class PlayerAchievData
+{
+    public AchievType achiev;
+    public int stage;
+}

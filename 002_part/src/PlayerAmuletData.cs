@@ -1,0 +1,6 @@
+[System.Serializable]
+public class PlayerAmuletData
+{
+    public AmuletType amulet;
+    public int count;
+}

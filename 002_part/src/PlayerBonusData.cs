@@ -1,0 +1,6 @@
+[System.Serializable]
+public class PlayerBonusData
+{
+    public PlayerBonus bonus;
+    public int count;
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class PlayerPantheonInfo
+{
+    public BuildType type;
+}

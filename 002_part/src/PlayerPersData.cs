@@ -1,0 +1,7 @@
+[System.Serializable]
+public class PlayerPersData
+{
+    public PersType pers;
+    public int cardcount;
+    public bool ismaxlevel;
+}

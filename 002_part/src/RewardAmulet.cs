@@ -1,0 +1,6 @@
+[System.Serializable]
+public class RewardAmulet
+{
+    public AmuletType amulet;
+    public int count;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class RewardBonus
+{
+    public PlayerBonus bonus;
+    public int count;
+}

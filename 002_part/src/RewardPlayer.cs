@@ -1,0 +1,5 @@
+[System.Serializable]
+public class RewardPlayer
+{
+    public int count;
+}

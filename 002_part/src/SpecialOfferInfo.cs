@@ -1,0 +1,5 @@
+[System.Serializable]
+public class SpecialOfferInfo
+{
+    public int pack;
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class StoreInfo
+{
+    public int gamecount;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class StructInfo
+{
+    public string comixlocname;
+    public string locname;
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public class WinStreakInfo
+{
+    public int number;
+}
