@@ -10,6 +10,21 @@ namespace UnityEngine
 			Console.WriteLine(message);
 		}
 
+		public static void LogFormat(string format, params object[] args)
+		{
+			Log(string.Format(format, args));
+		}
+
+		public static void LogFormat(Object context, string format, params object[] args)
+		{
+			Log(string.Format(format, args));
+		}
+
+		public static void LogWarningFormat(string format, params object[] args)
+		{
+			LogWarning(string.Format(format, args));
+		}
+
 		public static void LogWarning(object message)
 		{
 			Console.WriteLine("Warning: " + message);

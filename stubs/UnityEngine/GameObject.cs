@@ -17,6 +17,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool placeholder;
+		internal bool asset;
 		bool active = true;
 
 		public GameObject() : this("New Game Object")
@@ -42,7 +43,7 @@ namespace UnityEngine
 			{
 				for (var t = transform; t != null; t = t.parent)
 				{
-					if (!t.gameObject.active)
+					if (!t.gameObject.active || t.gameObject.asset)
 					{
 						return false;
 					}
@@ -67,6 +68,31 @@ namespace UnityEngine
 				}
 				return false;
 			}
+		}
+
+		/// <summary>
+		/// An active object by name, or by a path of names from a root object.
+		/// </summary>
+		public static GameObject Find(string name)
+		{
+			var path = name.TrimStart('/').Split('/', 2);
+			foreach (var root in Host.objects.ToArray())
+			{
+				if (root.transform.parent == null && root.name == path[0] && root.activeInHierarchy)
+				{
+					var found = path.Length == 1 ? root.transform : root.transform.Find(path[1]);
+					if (found != null && found.gameObject.activeInHierarchy)
+					{
+						return found.gameObject;
+					}
+				}
+			}
+			return null;
+		}
+
+		internal void SetActiveQuietly(bool value)
+		{
+			active = value;
 		}
 
 		public void SetActive(bool value)
@@ -140,11 +166,15 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Calls the method of that name, public or not, with the value when it takes one, on every
-		/// script of the object.
+		/// script of the object; an inactive object gets no messages.
 		/// </summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
+			if (!activeInHierarchy)
+			{
+				return;
+			}
 			foreach (var behaviour in components.OfType<MonoBehaviour>().ToArray())
 			{
 				if (behaviour.destroyed)

@@ -16,7 +16,12 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
 		/// <summary>
-		/// One frame: time advances, new scripts start, then Update, coroutines, LateUpdate, and the
+		/// Runs once a frame after the coroutines: the stand-ins' tweens that are not scripts.
+		/// </summary>
+		internal static event Action onFrame;
+
+		/// <summary>
+		/// One frame: time advances, new scripts start, then Update, coroutines, tweens, LateUpdate, and the
 		/// objects destroyed during the frame go.
 		/// </summary>
 		public static void Frame(float seconds = 1f / 30f)
@@ -48,6 +53,7 @@ namespace UnityEngine
 					}
 				}
 			}
+			onFrame?.Invoke();
 			foreach (var behaviour in Running().Where(b => b.started))
 			{
 				if (IsRunning(behaviour))
@@ -103,7 +109,7 @@ namespace UnityEngine
 		public static string Dump()
 		{
 			var text = new StringBuilder();
-			foreach (var go in objects.Where(o => o.transform.parent == null && o.activeSelf && !o.destroyed))
+			foreach (var go in objects.Where(o => o.transform.parent == null && o.activeInHierarchy))
 			{
 				Dump(go.transform, 0, text);
 			}
@@ -127,6 +133,77 @@ namespace UnityEngine
 			foreach (var child in t.children.Where(c => c.gameObject.activeSelf && !c.destroyed))
 			{
 				Dump(child, depth + 1, text);
+			}
+		}
+
+		/// <summary>
+		/// Copies the object, its children and its components, fields and all; a field that points
+		/// into the copied hierarchy points into the copy.
+		/// </summary>
+		internal static GameObject Copy(GameObject original, Dictionary<Object, Object> copies)
+		{
+			var copy = CopyTree(original, copies);
+			foreach (var pair in copies)
+			{
+				if (pair.Key is Component component && !(component is Transform))
+				{
+					CopyFields(component, (Component)pair.Value, copies);
+				}
+			}
+			return copy;
+		}
+
+		static GameObject CopyTree(GameObject original, Dictionary<Object, Object> copies)
+		{
+			var copy = new GameObject(original.name) { placeholder = original.placeholder };
+			copy.SetActiveQuietly(original.activeSelf);
+			copies[original] = copy;
+			copies[original.transform] = copy.transform;
+			copy.transform.localPosition = original.transform.localPosition;
+			copy.transform.localScale = original.transform.localScale;
+			copy.transform.localEulerAngles = original.transform.localEulerAngles;
+			foreach (var component in original.components.Skip(1).Where(c => !c.destroyed))
+			{
+				var added = (Component)Activator.CreateInstance(component.GetType(), true);
+				added.gameObject = copy;
+				copy.components.Add(added);
+				copies[component] = added;
+			}
+			foreach (var child in original.transform.children.Where(c => !c.destroyed))
+			{
+				CopyTree(child.gameObject, copies).transform.SetParent(copy.transform, false);
+			}
+			return copy;
+		}
+
+		static void CopyFields(Component from, Component to, Dictionary<Object, Object> copies)
+		{
+			for (var type = from.GetType(); type != typeof(MonoBehaviour) && type != typeof(Behaviour) && type != typeof(Component); type = type.BaseType)
+			{
+				foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					var value = field.GetValue(from);
+					if (value is Object obj && copies.TryGetValue(obj, out var mapped))
+					{
+						value = mapped;
+					}
+					else if (value is System.Collections.IList list && !field.IsInitOnly && value.GetType().IsGenericType)
+					{
+						value = Activator.CreateInstance(value.GetType(), list);
+					}
+					else if (value is Array array)
+					{
+						value = array.Clone();
+					}
+					if (!field.IsInitOnly)
+					{
+						field.SetValue(to, value);
+					}
+				}
+			}
+			if (from is Behaviour behaviour)
+			{
+				((Behaviour)to).SetEnabledQuietly(behaviour.enabled);
 			}
 		}
 

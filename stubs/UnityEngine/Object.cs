@@ -19,6 +19,39 @@ namespace UnityEngine
 			}
 		}
 
+		public static T Instantiate<T>(T original) where T : Object
+		{
+			return (T)Instantiate((Object)original);
+		}
+
+		public static T Instantiate<T>(T original, Transform parent) where T : Object
+		{
+			return (T)Instantiate((Object)original, parent);
+		}
+
+		public static Object Instantiate(Object original)
+		{
+			return Instantiate(original, null);
+		}
+
+		/// <summary>
+		/// A copy of the object with its children and components; references inside the copied
+		/// hierarchy point into the copy.
+		/// </summary>
+		public static Object Instantiate(Object original, Transform parent)
+		{
+			var go = original as GameObject ?? ((Component)original).gameObject;
+			var copies = new System.Collections.Generic.Dictionary<Object, Object>();
+			var copy = Host.Copy(go, copies);
+			copy.name = go.name + "(Clone)";
+			copy.transform.SetParent(parent, false);
+			if (copy.activeInHierarchy)
+			{
+				Host.Activate(copy, true);
+			}
+			return original is GameObject ? copy : copies[original];
+		}
+
 		public static bool operator ==(Object a, Object b)
 		{
 			bool aNull = ReferenceEquals(a, null) || a.destroyed;

@@ -1,7 +1,8 @@
 // Stand-in for the engine's Resources and TextAsset (UnityEngine): assets are read from the
 // Resources folder beside the running program. A .csv, .txt or .json file is a TextAsset; a .asset
-// file holds a ScriptableObject's fields as JSON, its class named by the file. A path with no file
-// gives null. An asset loaded once is the same object each time.
+// file holds a ScriptableObject's fields as JSON, its class named by the file. The art is not here:
+// a prefab (a GameObject path with no file) is a blank placeholder named after the path's last
+// part, and other assets with no file are null. An asset loaded once is the same object each time.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,6 +31,10 @@ namespace UnityEngine
 			return Load(path, typeof(T)) as T;
 		}
 
+		public static void UnloadUnusedAssets()
+		{
+		}
+
 		static Object Load(string path, Type type)
 		{
 			if (loaded.TryGetValue(path, out var asset) && asset != null)
@@ -48,15 +53,32 @@ namespace UnityEngine
 			else
 			{
 				var text = new[] { ".csv", ".txt", ".json" }.Select(e => file + e).FirstOrDefault(File.Exists);
-				if (text == null)
+				if (text != null)
+				{
+					asset = new TextAsset { text = File.ReadAllText(text) };
+				}
+				else if (type == null || type == typeof(GameObject))
+				{
+					asset = new GameObject(Path.GetFileName(path)) { placeholder = true, asset = true };
+				}
+				else
 				{
 					return null;
 				}
-				asset = new TextAsset { text = File.ReadAllText(text) };
 			}
 			asset.name = Path.GetFileName(path);
 			loaded[path] = asset;
 			return asset;
 		}
+	}
+}
+
+namespace UnityEngine
+{
+	/// <summary>
+	/// A sound; there is no sound file here, so none is ever loaded.
+	/// </summary>
+	public class AudioClip : Object
+	{
 	}
 }

@@ -16,11 +16,29 @@ namespace Game.Tests
 		{
 			Host.Reset();
 			Application.platform = RuntimePlatform.LinuxPlayer;
+			Screen.width = 1080;
+			Screen.height = 1920;
+			Screen.orientation = ScreenOrientation.Portrait;
+			Input.deviceOrientation = DeviceOrientation.Portrait;
 			Application.persistentDataPath = Directory.CreateTempSubdirectory("game").FullName;
 			Console.SetOut(log);
 		}
 
 		protected string Log { get { return log.ToString(); } }
+
+		/// <summary>
+		/// The scene as the example makes it, run until the game has started.
+		/// </summary>
+		protected static void StartGame()
+		{
+			Host.Placeholder("LoadingCamera").AddComponent<Assets.Scripts.LoadingMainScene>();
+			Host.Placeholder("GamePlay");
+			GameObject menu = Host.Placeholder("Menu");
+			menu.AddComponent<UIRoot>();
+			menu.AddComponent<Main>();
+			Host.Placeholder("Touch Visualizer");
+			Host.Run(1f);
+		}
 
 		public virtual void Dispose()
 		{

@@ -13,6 +13,11 @@ namespace Game.Tests
 			got.Add("Ping");
 		}
 
+		void CloseScrollCallback()
+		{
+			got.Add("CloseScrollCallback");
+		}
+
 		void Value(int value)
 		{
 			got.Add("Value " + value);

@@ -1,0 +1,19 @@
+// Stand-in for NGUI's UIPanel (global namespace, as NGUI is): holds widgets; its own alpha.
+using UnityEngine;
+
+public class UIPanel : UIRect
+{
+	float mAlpha = 1f;
+
+	public override float alpha
+	{
+		get
+		{
+			return mAlpha;
+		}
+		set
+		{
+			mAlpha = Mathf.Clamp01(value);
+		}
+	}
+}

@@ -1,0 +1,108 @@
+// Stand-in for NGUI's UITweener (global namespace, as NGUI is): the base of the tweens that move a
+// value over the frames. After its delay a tween advances by Time.deltaTime / duration each
+// Update: Once stops at the end, disables itself and runs onFinished; Loop starts again; PingPong
+// goes back and forth.
+using System.Collections.Generic;
+using UnityEngine;
+
+public abstract class UITweener : MonoBehaviour
+{
+	public enum Style
+	{
+		Once,
+		Loop,
+		PingPong
+	}
+
+	public Style style = Style.Once;
+	public float duration = 1f;
+	public float delay;
+	public List<EventDelegate> onFinished = new List<EventDelegate>();
+
+	float mFactor;
+	float mWaited;
+	float mDirection = 1f;
+
+	public float tweenFactor
+	{
+		get { return mFactor; }
+	}
+
+	/// <summary>
+	/// onFinished then holds only this callback.
+	/// </summary>
+	public void SetOnFinished(EventDelegate.Callback del)
+	{
+		EventDelegate.Set(onFinished, del);
+	}
+
+	/// <summary>
+	/// The T of the object (added when it has none), back at its start with this duration and
+	/// delay, played once.
+	/// </summary>
+	public static T Begin<T>(GameObject go, float duration, float delay = 0f) where T : UITweener
+	{
+		var comp = go.GetComponent<T>();
+		if (comp == null)
+		{
+			comp = go.AddComponent<T>();
+		}
+		comp.style = Style.Once;
+		comp.duration = duration;
+		comp.delay = delay;
+		comp.mFactor = 0f;
+		comp.mWaited = 0f;
+		comp.mDirection = 1f;
+		comp.enabled = true;
+		return comp;
+	}
+
+	protected abstract void OnUpdate(float factor, bool isFinished);
+
+	public void Sample(float factor, bool isFinished)
+	{
+		OnUpdate(Mathf.Clamp01(factor), isFinished);
+	}
+
+	void Update()
+	{
+		float delta = Time.deltaTime;
+		if (mWaited < delay)
+		{
+			mWaited += delta;
+			if (mWaited < delay)
+			{
+				return;
+			}
+			delta = mWaited - delay;
+		}
+		float step = duration > 0f ? delta / duration : 1f;
+		switch (style)
+		{
+			case Style.Once:
+				mFactor += step;
+				if (mFactor >= 1f)
+				{
+					mFactor = 1f;
+					Sample(1f, true);
+					enabled = false;
+					EventDelegate.Execute(onFinished);
+					return;
+				}
+				break;
+			case Style.Loop:
+				mFactor += step;
+				mFactor -= (float)System.Math.Floor(mFactor);
+				break;
+			case Style.PingPong:
+				mFactor += step * mDirection;
+				while (mFactor > 1f || mFactor < 0f)
+				{
+					mFactor = mFactor > 1f ? 2f - mFactor : -mFactor;
+					mDirection = -mDirection;
+				}
+				break;
+		}
+		Sample(mFactor, false);
+	}
+}

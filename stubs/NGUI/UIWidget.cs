@@ -1,0 +1,39 @@
+// Stand-in for NGUI's UIWidget (global namespace, as NGUI is): a drawn element with a colour; its
+// alpha is the colour's alpha.
+using UnityEngine;
+
+public class UIWidget : UIRect
+{
+	public enum Pivot
+	{
+		TopLeft,
+		Top,
+		TopRight,
+		Left,
+		Center,
+		Right,
+		BottomLeft,
+		Bottom,
+		BottomRight
+	}
+
+	Color mColor = Color.white;
+
+	public Color color
+	{
+		get { return mColor; }
+		set { mColor = value; }
+	}
+
+	public override float alpha
+	{
+		get
+		{
+			return mColor.a;
+		}
+		set
+		{
+			mColor.a = value;
+		}
+	}
+}

@@ -1,0 +1,44 @@
+// Stand-in for the engine's Screen, Input and Camera (UnityEngine): a screen and a device whose
+// size and orientation the host sets; a camera renders nothing.
+namespace UnityEngine
+{
+	public enum ScreenOrientation
+	{
+		Unknown = 0,
+		Portrait = 1,
+		PortraitUpsideDown = 2,
+		LandscapeLeft = 3,
+		Landscape = 3,
+		LandscapeRight = 4,
+		AutoRotation = 5
+	}
+
+	public enum DeviceOrientation
+	{
+		Unknown,
+		Portrait,
+		PortraitUpsideDown,
+		LandscapeLeft,
+		LandscapeRight,
+		FaceUp,
+		FaceDown
+	}
+
+	public static class Screen
+	{
+		public static int width { get; set; } = 1080;
+
+		public static int height { get; set; } = 1920;
+
+		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
+	}
+
+	public static class Input
+	{
+		public static DeviceOrientation deviceOrientation { get; set; } = DeviceOrientation.Portrait;
+	}
+
+	public class Camera : Behaviour
+	{
+	}
+}
