@@ -23,6 +23,11 @@ public class Service : MonoBehaviour
         get { return Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer; }
     }
 
+    public static bool Inet()
+    {
+        return Application.internetReachability != NetworkReachability.NotReachable;
+    }
+
     public static void Init()
     {
         if (instance == null)

@@ -15,8 +15,32 @@ namespace UnityEngine
 		WebGLPlayer = 17
 	}
 
+	public enum NetworkReachability
+	{
+		NotReachable,
+		ReachableViaCarrierDataNetwork,
+		ReachableViaLocalAreaNetwork
+	}
+
+	public enum SystemLanguage
+	{
+		English = 10,
+		Russian = 30,
+		Unknown = 42
+	}
+
 	public static class Application
 	{
+		/// <summary>
+		/// Settable by the host, to follow the code with no connection.
+		/// </summary>
+		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+		/// <summary>
+		/// Settable by the host, to follow the code of another language.
+		/// </summary>
+		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+
 		/// <summary>
 		/// Settable by the host, to follow the code of another platform.
 		/// </summary>

@@ -16,6 +16,8 @@ namespace Game.Tests
 		{
 			Host.Reset();
 			Application.platform = RuntimePlatform.LinuxPlayer;
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			Application.systemLanguage = SystemLanguage.English;
 			Screen.width = 1080;
 			Screen.height = 1920;
 			Screen.orientation = ScreenOrientation.Portrait;
