@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public static class Anal
 {
+    public enum AdsType
+    {
+        doubleDailyBonus
+    }
+
     public static void StartMain()
     {
         Debug.Log("Anal: StartMain");
@@ -13,5 +18,15 @@ public static class Anal
     public static void AppsFlyStageStart2()
     {
         Debug.Log("Anal: AppsFlyStageStart2");
+    }
+
+    public static void RewVideoDailyBonus()
+    {
+        Debug.Log("Anal: RewVideoDailyBonus");
+    }
+
+    public static void DTDAdsWatched(AdsType type)
+    {
+        Debug.Log("Anal: DTDAdsWatched " + type);
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 [System.Serializable]
 public class DailyBonusInfo
 {
@@ -8,4 +10,14 @@ public class DailyBonusInfo
     public int rewardsoft2;
     public string rewardamulet;
     public string rewardbonus;
+
+    public List<RewardAmulet> GetRewardAmulet()
+    {
+        return Utilites.GetRewardAmulet(rewardamulet);
+    }
+
+    public List<RewardBonus> GetRewardBonus()
+    {
+        return Utilites.GetRewardBonus(rewardbonus);
+    }
 }

@@ -1,4 +1,6 @@
 [System.Serializable]
 public class PlayerSoftData
 {
+    public SoftType soft;
+    public int count;
 }

@@ -16,9 +16,12 @@ public partial class TableMgr
     private class SaveInfo
     {
         public PlayerData player;
-        public List<LevelData> levelarr;
-        public List<PlayerBonusData> playerbonusarr;
-        public List<PlayerPersData> playerpersarr;
+        public List<LevelData> levelarr = new List<LevelData>();
+        public List<PlayerBonusData> playerbonusarr = new List<PlayerBonusData>();
+        public List<PlayerPersData> playerpersarr = new List<PlayerPersData>();
+        public List<PlayerSoftData> playersoftarr = new List<PlayerSoftData>();
+        public List<PlayerAmuletData> amuletarr = new List<PlayerAmuletData>();
+        public List<WinStreakGotReward> winstreakgotrewardarr = new List<WinStreakGotReward>();
     }
 
     void OnApplicationQuit()
@@ -179,6 +182,9 @@ public partial class TableMgr
                 levelarr = instance.levelarr,
                 playerbonusarr = instance.playerbonusarr,
                 playerpersarr = instance.playerpersarr,
+                playersoftarr = instance.playersoftarr,
+                amuletarr = instance.amuletarr,
+                winstreakgotrewardarr = instance.winstreakgotrewardarr,
             };
             string playerjson = JsonUtility.ToJson(save);
             string settingsjson = JsonUtility.ToJson(instance.settings);
@@ -272,6 +278,9 @@ public partial class TableMgr
             levelarr = save.levelarr;
             playerbonusarr = save.playerbonusarr;
             playerpersarr = save.playerpersarr;
+            playersoftarr = save.playersoftarr;
+            amuletarr = save.amuletarr;
+            winstreakgotrewardarr = save.winstreakgotrewardarr;
             return true;
         }
         catch (ArgumentException ex)

@@ -1,3 +1,6 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -9,5 +12,92 @@ public static class Utilites
     public static string GetPathConfig()
     {
         return Path.Combine(Application.persistentDataPath, "Players");
+    }
+
+    /// <summary>
+    /// Sets the scroll view's wrap content up with poolItems items for dataCount entries and
+    /// starts it at the first one; onInit gets each item with the real index it shows.
+    /// </summary>
+    public static void InitWrapContent(UIScrollView sv, int poolItems, int dataCount, UIWrapContent.OnInitializeItem onInit, UIWidget.Pivot pivot, bool vertical = true, bool cullContent = true, bool resetPosition = true)
+    {
+        UIWrapContent wrap = sv.transform.Find("Grid").GetComponent<UIWrapContent>();
+        Transform grid = wrap.transform;
+        while (grid.childCount < poolItems)
+        {
+            Transform item = UnityEngine.Object.Instantiate(grid.GetChild(0).gameObject, grid).transform;
+            item.name = "Item" + grid.childCount;
+        }
+        sv.movement = vertical ? UIScrollView.Movement.Vertical : UIScrollView.Movement.Horizontal;
+        wrap.cullContent = cullContent;
+        wrap.minIndex = vertical ? 1 - dataCount : 0;
+        wrap.maxIndex = vertical ? 0 : dataCount - 1;
+        wrap.onInitializeItem = onInit;
+        if (resetPosition)
+        {
+            sv.ResetPosition();
+        }
+        wrap.SortBasedOnScrollMovement();
+    }
+
+    public static void InitWrapContent(UIScrollView sv, int poolItems, IList data, UIWrapContent.OnInitializeItem onInit, UIWidget.Pivot pivot, bool vertical = true, bool cullContent = true, bool resetPosition = true)
+    {
+        InitWrapContent(sv, poolItems, data.Count, onInit, pivot, vertical, cullContent, resetPosition);
+    }
+
+    public static string GetQuestionPath()
+    {
+        return "Textures/question";
+    }
+
+    public static string GetMoneyPath()
+    {
+        return "Textures/hard";
+    }
+
+    public static string GetSoftPath(SoftType soft)
+    {
+        return "Textures/" + soft;
+    }
+
+    public static string GetAmuletPath(AmuletType amulet)
+    {
+        return "Textures/Amulets/" + amulet;
+    }
+
+    public static string GetBonusPath(PlayerBonus bonus)
+    {
+        return "Textures/Bonus/" + bonus;
+    }
+
+    public static string GetPers128Path(PersType pers)
+    {
+        return "Textures/Pers128/" + pers;
+    }
+
+    /// <summary>
+    /// The amulets of a reward written as "name:count;name:count".
+    /// </summary>
+    public static List<RewardAmulet> GetRewardAmulet(string rewards)
+    {
+        return ParseRewards<AmuletType, RewardAmulet>(rewards, (amulet, count) => new RewardAmulet { amulet = amulet, count = count });
+    }
+
+    public static List<RewardBonus> GetRewardBonus(string rewards)
+    {
+        return ParseRewards<PlayerBonus, RewardBonus>(rewards, (bonus, count) => new RewardBonus { bonus = bonus, count = count });
+    }
+
+    static List<TReward> ParseRewards<TType, TReward>(string rewards, Func<TType, int, TReward> make)
+    {
+        List<TReward> list = new List<TReward>();
+        if (!string.IsNullOrEmpty(rewards))
+        {
+            foreach (string reward in rewards.Split(';'))
+            {
+                string[] parts = reward.Split(':');
+                list.Add(make((TType)Enum.Parse(typeof(TType), parts[0]), int.Parse(parts[1])));
+            }
+        }
+        return list;
     }
 }

@@ -1,4 +1,6 @@
 [System.Serializable]
 public class WinStreakGotReward
 {
+    public int number;
+    public RewardPlayer reward;
 }

@@ -38,9 +38,24 @@ public class WindowsMgr : MonoBehaviour
         MessageMgr.RemoveListener(gameObject);
     }
 
+    /// <summary>
+    /// Shows the first location, then the windows that the player's data asks for.
+    /// </summary>
     void MainSceneLoaded()
     {
         Main.ShowFistStageLoc(false);
+        if (!string.IsNullOrEmpty(TableMgr.instance.lostPurchase.token))
+        {
+            ActiveWindow<LostTransaction>();
+        }
+        if (TableMgr.instance.purchaserlist.Count > 0)
+        {
+            ActiveWindow<LostProgress>();
+        }
+        if (showDailyBonus)
+        {
+            ActiveWindow<DailyBonus>();
+        }
     }
 
     public static float GetMoveWindowDuration()

@@ -5,6 +5,8 @@ public class UIPanel : UIRect
 {
 	float mAlpha = 1f;
 
+	public Vector2 clipSoftness = new Vector2(4f, 4f);
+
 	public override float alpha
 	{
 		get

@@ -6,6 +6,11 @@ public abstract class UIRect : MonoBehaviour
 {
 	public abstract float alpha { get; set; }
 
+	public GameObject cachedGameObject
+	{
+		get { return gameObject; }
+	}
+
 	/// <summary>
 	/// "a=0.60" when the alpha is not 1, for Host.Dump.
 	/// </summary>

@@ -1,7 +1,7 @@
 // Stand-in for NGUI's UITweener (global namespace, as NGUI is): the base of the tweens that move a
 // value over the frames. After its delay a tween advances by Time.deltaTime / duration each
 // Update: Once stops at the end, disables itself and runs onFinished; Loop starts again; PingPong
-// goes back and forth.
+// goes back and forth. The method shapes the factor: Linear as it is, EaseInOut slow at both ends.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,6 +14,13 @@ public abstract class UITweener : MonoBehaviour
 		PingPong
 	}
 
+	public enum Method
+	{
+		Linear,
+		EaseInOut
+	}
+
+	public Method method = Method.Linear;
 	public Style style = Style.Once;
 	public float duration = 1f;
 	public float delay;
@@ -61,7 +68,12 @@ public abstract class UITweener : MonoBehaviour
 
 	public void Sample(float factor, bool isFinished)
 	{
-		OnUpdate(Mathf.Clamp01(factor), isFinished);
+		float val = Mathf.Clamp01(factor);
+		if (method == Method.EaseInOut)
+		{
+			val -= Mathf.Sin(val * Mathf.PI * 2f) / (Mathf.PI * 2f);
+		}
+		OnUpdate(val, isFinished);
 	}
 
 	void Update()

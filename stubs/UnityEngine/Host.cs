@@ -77,14 +77,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Destroys every object, with no messages, and starts the clock again.
+		/// Destroys every object, as unloading the scene does, and starts the clock again.
 		/// </summary>
 		public static void Reset()
 		{
-			foreach (var go in objects)
+			foreach (var go in objects.Where(o => o.transform.parent == null).ToArray())
 			{
-				go.destroyed = true;
-				go.components.ForEach(c => c.destroyed = true);
+				DestroyNow(go);
 			}
 			objects.Clear();
 			destroyQueue.Clear();

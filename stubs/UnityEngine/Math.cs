@@ -163,6 +163,21 @@ namespace UnityEngine
 			return (int)Math.Round(f, MidpointRounding.ToEven);
 		}
 
+		public static int FloorToInt(float f)
+		{
+			return (int)Math.Floor(f);
+		}
+
+		public static float Exp(float power)
+		{
+			return (float)Math.Exp(power);
+		}
+
+		public static int Max(int a, int b)
+		{
+			return a > b ? a : b;
+		}
+
 		public static int CeilToInt(float f)
 		{
 			return (int)Math.Ceiling(f);

@@ -1,0 +1,10 @@
+/// <summary>
+/// Tells the player there is no connection.
+/// </summary>
+public class NoInternet : BaseWindow
+{
+    void PressOk()
+    {
+        CloseWindow();
+    }
+}
