@@ -5,4 +5,9 @@ public class AmuletInfo
     public int view;
     public string descr;
     public int count;
+
+    public string GetDesc()
+    {
+        return string.Format(Localization.Get(descr), count);
+    }
 }

@@ -29,4 +29,14 @@ public static class Anal
     {
         Debug.Log("Anal: DTDAdsWatched " + type);
     }
+
+    public static void Chest1Open()
+    {
+        Debug.Log("Anal: Chest1Open");
+    }
+
+    public static void Chest2Open()
+    {
+        Debug.Log("Anal: Chest2Open");
+    }
 }

@@ -56,6 +56,11 @@ public static class CommonExtensions
         tr.MoveAlpha(from, to, time, callback);
     }
 
+    public static Vector3 SetY(this Vector3 v, float y)
+    {
+        return new Vector3(v.x, y, v.z);
+    }
+
     public static void SetLocalX(this Transform tr, float x)
     {
         tr.localPosition = new Vector3(x, tr.localPosition.y, tr.localPosition.z);

@@ -1,4 +1,6 @@
 [System.Serializable]
 public class ContentInfo
 {
+    public int stage;
+    public string name;
 }

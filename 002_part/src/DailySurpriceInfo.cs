@@ -1,10 +1,8 @@
+/// <summary>
+/// A chest's contents: the rewards of a daily bonus, and maybe a pers card.
+/// </summary>
 [System.Serializable]
-public class DailySurpriceInfo
+public class DailySurpriceInfo : DailyBonusInfo
 {
     public PersType pers;
-    public int rewardhard;
-    public int rewardsoft1;
-    public int rewardsoft2;
-    public string rewardamulet;
-    public string rewardbonus;
 }

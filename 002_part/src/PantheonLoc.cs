@@ -9,4 +9,12 @@ public class PantheonLoc : BaseObject
     {
         WindowsMgr.CreateLocationGO("PantheonDecore", transform);
     }
+
+    /// <summary>
+    /// Sets the game's clock by the server's (TableMgr keeps it).
+    /// </summary>
+    public void GetTimeFromServer()
+    {
+        TableMgr.LoadTimeFromServer();
+    }
 }

@@ -43,7 +43,7 @@ public class RewardPlayer
             case ChestIdType.pers:
                 return Localization.Get("pers_" + pers + "_des");
             default:
-                return Localization.Get("bonus_" + GetBonus() + "_des");
+                return Utilites.GetBonusDesc(GetBonus());
         }
     }
 

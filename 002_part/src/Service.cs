@@ -28,6 +28,11 @@ public class Service : MonoBehaviour
         return Application.internetReachability != NetworkReachability.NotReachable;
     }
 
+    public static bool IsRU()
+    {
+        return Application.systemLanguage == SystemLanguage.Russian;
+    }
+
     public static void Init()
     {
         if (instance == null)

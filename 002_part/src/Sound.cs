@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class Sound : MonoBehaviour
 {
+    public enum Type
+    {
+        purpl
+    }
+
     private static Sound _instance;
 
     private bool soundenabled = true;
@@ -74,6 +79,14 @@ public class Sound : MonoBehaviour
         if (clip != null && instance.soundenabled)
         {
             Debug.Log("Sound: play " + clip.name);
+        }
+    }
+
+    public static void PlaySound(Type type)
+    {
+        if (instance.soundenabled)
+        {
+            Debug.Log("Sound: play " + type);
         }
     }
 }

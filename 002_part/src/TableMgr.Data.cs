@@ -123,12 +123,15 @@ public partial class TableMgr
         }
     }
 
+    /// <summary>
+    /// The first card of a pers brings the pers to the player; the others are kept as cards.
+    /// </summary>
     public static void AddPersCard(PersType pers, int count)
     {
         PlayerPersData data = instance.playerpersarr.Find(el => el.pers == pers);
         if (data == null)
         {
-            data = new PlayerPersData { pers = pers };
+            data = new PlayerPersData { pers = pers, cardcount = -1 };
             instance.playerpersarr.Add(data);
         }
         data.cardcount += count;
@@ -152,8 +155,13 @@ public partial class TableMgr
     /// </summary>
     public static int GetLastLevel()
     {
+        return GetLastLevel(instance.levelarr);
+    }
+
+    static int GetLastLevel(List<LevelData> levels)
+    {
         int last = 0;
-        foreach (LevelData data in instance.levelarr)
+        foreach (LevelData data in levels)
         {
             if (!data.special && data.eventid == -1 && data.level > last)
             {

@@ -30,6 +30,17 @@ public partial class TableMgr
     /// </summary>
     public static void AddDailyBonusReward(DailyBonusInfo info)
     {
+        AddReward(info);
+        int days = instance.dailybonusarr.FindAll(el => el.day > 0).Count;
+        instance.player.dailybonusday = (instance.player.dailybonusday + 1) % days;
+        SaveData();
+    }
+
+    /// <summary>
+    /// Grants the currencies, amulets and bonuses of a reward.
+    /// </summary>
+    static void AddReward(DailyBonusInfo info)
+    {
         instance.player.money += info.rewardhard;
         AddPlayerSoftCount(SoftType.soft1, info.rewardsoft1);
         AddPlayerSoftCount(SoftType.soft2, info.rewardsoft2);
@@ -41,9 +52,6 @@ public partial class TableMgr
         {
             AddPlayerBonusCount(bonus.bonus, bonus.count, true);
         }
-        int days = instance.dailybonusarr.FindAll(el => el.day > 0).Count;
-        instance.player.dailybonusday = (instance.player.dailybonusday + 1) % days;
-        SaveData();
     }
 
     /// <summary>

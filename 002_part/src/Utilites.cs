@@ -44,6 +44,19 @@ public static class Utilites
         InitWrapContent(sv, poolItems, data.Count, onInit, pivot, vertical, cullContent, resetPosition);
     }
 
+    /// <summary>
+    /// Seconds since 1970 in UTC.
+    /// </summary>
+    public static int ToUnix(DateTime time)
+    {
+        return (int)(time.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+    }
+
+    public static string GetBonusDesc(PlayerBonus bonus)
+    {
+        return Localization.Get("bonus_" + bonus + "_des");
+    }
+
     public static string GetQuestionPath()
     {
         return "Textures/question";

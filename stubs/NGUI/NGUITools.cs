@@ -11,4 +11,16 @@ public static class NGUITools
 			go.SetActive(state);
 		}
 	}
+
+	/// <summary>
+	/// A copy of the prefab under the parent, in the parent's place.
+	/// </summary>
+	public static GameObject AddChild(GameObject parent, GameObject prefab)
+	{
+		var go = Object.Instantiate(prefab, parent.transform);
+		go.transform.localPosition = Vector3.zero;
+		go.transform.localEulerAngles = Vector3.zero;
+		go.transform.localScale = Vector3.one;
+		return go;
+	}
 }

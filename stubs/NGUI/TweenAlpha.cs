@@ -57,9 +57,9 @@ public class TweenAlpha : UITweener
 	/// <summary>
 	/// Fades from the current alpha to this one; with no duration the alpha is set at once.
 	/// </summary>
-	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
+	public static TweenAlpha Begin(GameObject go, float duration, float alpha, float delay = 0f)
 	{
-		var comp = Begin<TweenAlpha>(go, duration);
+		var comp = Begin<TweenAlpha>(go, duration, delay);
 		comp.from = comp.value;
 		comp.to = alpha;
 		if (duration <= 0f)

@@ -89,6 +89,7 @@ namespace UnityEngine
 			destroyQueue.Clear();
 			Resources.loaded.Clear();
 			PlayerPrefs.Reset();
+			Random.Reset();
 			Time.Reset();
 		}
 

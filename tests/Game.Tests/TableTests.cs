@@ -44,7 +44,7 @@ namespace Game.Tests
 				Assert.Equal(2, Count(bonus));
 			}
 			Assert.Equal(9, tables.playerbonusarr.Count);
-			Assert.Equal(1, tables.playerpersarr.Single(el => el.pers == PersType.pers00).cardcount);
+			Assert.Equal(0, tables.playerpersarr.Single(el => el.pers == PersType.pers00).cardcount);
 			Assert.Equal(0, tables.playerbonuscount);
 			Assert.Equal(0, tables.playerbuildcount);
 			Assert.Equal(-1, tables.player.eventid);
@@ -83,7 +83,7 @@ namespace Game.Tests
 			Assert.Equal(2, tables.player.stage);
 			Assert.True(tables.player.showcomix);
 			Assert.Equal(12, TableMgr.GetLastLevel());
-			Assert.Equal(2, tables.playerpersarr.Single(el => el.pers == PersType.pers01).cardcount);
+			Assert.Equal(1, tables.playerpersarr.Single(el => el.pers == PersType.pers01).cardcount);
 			Assert.Equal(3, tables.playerbonusarr.Single(el => el.bonus == PlayerBonus.bomb).count);
 			Assert.False(tables.settings.musicenabled);
 			Assert.True(tables.settings.soundenabled);

@@ -80,5 +80,25 @@ namespace Plugins.NativePlugin
         {
             return plugin.SafeAreaInsets();
         }
+
+        public static void InitVk(string appId, string scope)
+        {
+            plugin.InitVk(appId, scope);
+        }
+
+        public static void AuthorizeVk()
+        {
+            plugin.AuthorizeVk();
+        }
+
+        public static bool IsLoggedInVk()
+        {
+            return plugin.IsLoggedInVk();
+        }
+
+        public static string GetAccessTokenVk()
+        {
+            return plugin.GetAccessTokenVk();
+        }
     }
 }
