@@ -56,6 +56,11 @@ public static class CommonExtensions
         tr.MoveAlpha(from, to, time, callback);
     }
 
+    public static int ToUnix(this DateTime time)
+    {
+        return Utilites.ToUnix(time);
+    }
+
     public static Vector3 SetY(this Vector3 v, float y)
     {
         return new Vector3(v.x, y, v.z);

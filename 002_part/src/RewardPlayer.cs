@@ -41,7 +41,7 @@ public class RewardPlayer
             case ChestIdType.soft2:
                 return Localization.Get("cyrrency_soft2_des");
             case ChestIdType.pers:
-                return Localization.Get("pers_" + pers + "_des");
+                return Utilites.GetPersDesc(pers);
             default:
                 return Utilites.GetBonusDesc(GetBonus());
         }

@@ -1,4 +1,5 @@
 [System.Serializable]
 public class SaleQueue
 {
+    public int pack;
 }

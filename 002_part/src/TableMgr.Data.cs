@@ -22,6 +22,7 @@ public partial class TableMgr
         public List<PlayerSoftData> playersoftarr = new List<PlayerSoftData>();
         public List<PlayerAmuletData> amuletarr = new List<PlayerAmuletData>();
         public List<WinStreakGotReward> winstreakgotrewardarr = new List<WinStreakGotReward>();
+        public List<PlayerPantheonInfo> playerpantheonarr = new List<PlayerPantheonInfo>();
     }
 
     void OnApplicationQuit()
@@ -193,6 +194,7 @@ public partial class TableMgr
                 playersoftarr = instance.playersoftarr,
                 amuletarr = instance.amuletarr,
                 winstreakgotrewardarr = instance.winstreakgotrewardarr,
+                playerpantheonarr = instance.playerpantheonarr,
             };
             string playerjson = JsonUtility.ToJson(save);
             string settingsjson = JsonUtility.ToJson(instance.settings);
@@ -289,6 +291,7 @@ public partial class TableMgr
             playersoftarr = save.playersoftarr;
             amuletarr = save.amuletarr;
             winstreakgotrewardarr = save.winstreakgotrewardarr;
+            playerpantheonarr = save.playerpantheonarr;
             return true;
         }
         catch (ArgumentException ex)

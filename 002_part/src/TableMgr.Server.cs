@@ -74,6 +74,21 @@ public partial class TableMgr
         }));
     }
 
+    /// <summary>
+    /// Makes the server forget the signed-in player's progress.
+    /// </summary>
+    public static void WipeServerData()
+    {
+        WWWForm form = GetPlayerForm();
+        if (form != null)
+        {
+            instance.StartCoroutine(instance.RequestServer("wipe", form, (ServerAnswer answer) =>
+            {
+                Debug.Log("server data wiped [" + (answer != null) + "]");
+            }));
+        }
+    }
+
     public static void ReloadLocation(bool showchangescreen = false)
     {
         Main.ReloadGameLocation(showchangescreen);

@@ -87,6 +87,21 @@ public static class Utilites
         return "Textures/Pers128/" + pers;
     }
 
+    public static string GetPersDesc(PersType pers)
+    {
+        return Localization.Get("pers_" + pers + "_des");
+    }
+
+    public static string GetPantheonBuildPath(BuildType build)
+    {
+        return "Textures/Pantheon/" + build;
+    }
+
+    public static string GetPantheonBuildDesc(BuildType build)
+    {
+        return Localization.Get(build + "_des");
+    }
+
     /// <summary>
     /// The amulets of a reward written as "name:count;name:count".
     /// </summary>

@@ -1,7 +1,7 @@
 // Stand-in for the game's server, which TableMgr asks at NativePluginSettings.BaseUrl: "load" gives
-// the saved progress of a player (form fields platform and userid) with the server's time, "time"
-// gives the time alone. A small HTTP/1.1 server on 127.0.0.1, reached as the proxy named by
-// HTTP_PROXY; it keeps the progress it was given per player and its clock, and answers from them.
+// the saved progress of a player (form fields platform and userid) with the server's time, "wipe"
+// forgets it, "time" gives the time alone. A small HTTP/1.1 server on 127.0.0.1, reached as the
+// proxy named by HTTP_PROXY; it keeps the progress it was given per player and its clock, and answers from them.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -119,12 +119,12 @@ namespace Stubs
 		private string Handle(string method, string path, string body)
 		{
 			var name = path.Substring(path.LastIndexOf('/') + 1);
-			if (method != "POST" || (name != "load" && name != "time"))
+			if (method != "POST" || (name != "load" && name != "time" && name != "wipe"))
 			{
 				return null;
 			}
 			var answer = new Dictionary<string, object> { { "time", Time } };
-			if (name == "load")
+			if (name != "time")
 			{
 				var fields = new Dictionary<string, string>();
 				foreach (var pair in body.Split('&', StringSplitOptions.RemoveEmptyEntries))
@@ -139,6 +139,10 @@ namespace Stubs
 				}
 				lock (progress)
 				{
+					if (name == "wipe")
+					{
+						progress.Remove(platform + "/" + userid);
+					}
 					progress.TryGetValue(platform + "/" + userid, out save);
 				}
 				answer["data"] = save ?? "";

@@ -6,6 +6,10 @@ using UnityEngine;
 public class UIButton : MonoBehaviour
 {
 	public List<EventDelegate> onClick = new List<EventDelegate>();
+	public string normalSprite;
+	public Color defaultColor = Color.white;
+	public Color hover = Color.white;
+	public Color pressed = Color.white;
 
 	bool mInteractable = true;
 

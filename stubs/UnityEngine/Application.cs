@@ -31,6 +31,15 @@ namespace UnityEngine
 
 	public static class Application
 	{
+		public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+		public static event LogCallback logMessageReceived;
+
+		internal static void Logged(string condition, LogType type)
+		{
+			logMessageReceived?.Invoke(condition, string.Empty, type);
+		}
+
 		/// <summary>
 		/// Settable by the host, to follow the code with no connection.
 		/// </summary>

@@ -1,13 +1,29 @@
-// Stand-in for the engine's Debug (UnityEngine): the log goes to the console.
+// Stand-in for the engine's Debug (UnityEngine): the log goes to the console and to the listeners
+// of Application.logMessageReceived.
 using System;
 
 namespace UnityEngine
 {
+	public enum LogType
+	{
+		Error,
+		Assert,
+		Warning,
+		Log,
+		Exception
+	}
+
 	public static class Debug
 	{
+		static void Write(object message, LogType type, string prefix)
+		{
+			Console.WriteLine(prefix + message);
+			Application.Logged(message == null ? "Null" : message.ToString(), type);
+		}
+
 		public static void Log(object message)
 		{
-			Console.WriteLine(message);
+			Write(message, LogType.Log, "");
 		}
 
 		public static void LogFormat(string format, params object[] args)
@@ -27,17 +43,17 @@ namespace UnityEngine
 
 		public static void LogWarning(object message)
 		{
-			Console.WriteLine("Warning: " + message);
+			Write(message, LogType.Warning, "Warning: ");
 		}
 
 		public static void LogError(object message)
 		{
-			Console.WriteLine("Error: " + message);
+			Write(message, LogType.Error, "Error: ");
 		}
 
 		public static void LogException(Exception exception)
 		{
-			Console.WriteLine("Exception: " + exception);
+			Write(exception, LogType.Exception, "Exception: ");
 		}
 	}
 }

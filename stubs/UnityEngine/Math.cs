@@ -146,6 +146,31 @@ namespace UnityEngine
 
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 
+		public static Color operator *(Color c, float b)
+		{
+			return new Color(c.r * b, c.g * b, c.b * b, c.a * b);
+		}
+
+		public static bool operator ==(Color a, Color b)
+		{
+			return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
+		}
+
+		public static bool operator !=(Color a, Color b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object other)
+		{
+			return other is Color c && this == c;
+		}
+
+		public override int GetHashCode()
+		{
+			return HashCode.Combine(r, g, b, a);
+		}
+
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 
 		public override string ToString()

@@ -13,6 +13,11 @@ namespace Game.Tests
 			got.Add("Ping");
 		}
 
+		void CheatEnable()
+		{
+			got.Add("CheatEnable");
+		}
+
 		void CloseScrollCallback()
 		{
 			got.Add("CloseScrollCallback");

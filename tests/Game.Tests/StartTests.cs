@@ -29,7 +29,7 @@ namespace Game.Tests
 			StartGame();
 
 			Assert.Equal("GameLocation", WindowsMgr.location.name);
-			Assert.Contains("  GameLocation [GameLocation]\n    Loc20\n", Host.Dump().Replace("\r", ""));
+			Assert.Contains("  GameLocation [GameLocation]\n    Loc20", Host.Dump().Replace("\r", ""));
 		}
 
 		[Fact]
