@@ -114,7 +114,7 @@ public class Comix40 : BaseComix
 		yield return new WaitForSeconds(0.4f);
 		chain.transform.MoveAlphaVertex (1f, 0f, duration);
 		yield return new WaitForSeconds(beforeNextCadr);
-		pers1FX.SendMessage("StartEmit1", 0.6f);
+		pers2FX.SendMessage("StartEmit1", 0.6f);
 		Sound.PlaySound(persAppearance);
 		yield return new WaitForSeconds(beforeNextCadr);
 		pers2.transform.MoveAlphaVertex (0f, 1f, duration);

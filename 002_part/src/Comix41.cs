@@ -34,6 +34,7 @@ public class Comix41 : BaseComix
 	{
 		backName = "Comix43";
 		base.SetSettings ();
+		persAppearance = Resources.Load("Audio/Comix/persAppearance") as AudioClip;
 	}
 
     protected override void Decore()

@@ -31,6 +31,7 @@ public class Comix42 : BaseComix {
     {
         backName = "Comix43";
         base.SetSettings();
+        persAppearance = Resources.Load("Audio/Comix/persAppearance") as AudioClip;
     }
 
     protected override void Decore()

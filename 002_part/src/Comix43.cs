@@ -159,7 +159,7 @@ public class Comix43 : BaseComix {
         //APPEARANCE OF PERS 2
 
         yield return new WaitForSeconds(beforeNextCadr);
-        pers1FX.SendMessage("StartEmit1", 0.6f);
+        pers2FX.SendMessage("StartEmit1", 0.6f);
         Sound.PlaySound(persAppearance);
         yield return new WaitForSeconds(beforeNextCadr);
         pers2.transform.MoveAlphaVertex(0, 1, duration);

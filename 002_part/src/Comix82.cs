@@ -143,7 +143,7 @@ public class Comix82 : BaseComix {
 		
 		
 		//-----------------------------
-		pers1FX.SendMessage ("StartEmit1", 0.6f);
+		pers2FX.SendMessage ("StartEmit1", 0.6f);
 		Sound.PlaySound (persAppearance);
 		yield return new WaitForSeconds (beforeNextCadr);
 		pers2.transform.MoveAlphaVertex (0, 1, duration, null);

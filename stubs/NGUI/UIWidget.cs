@@ -1,5 +1,5 @@
-// Stand-in for NGUI's UIWidget (global namespace, as NGUI is): a drawn element with a colour; its
-// alpha is the colour's alpha.
+// Stand-in for NGUI's UIWidget (global namespace, as NGUI is): a drawn element with a colour and a
+// size; its alpha is the colour's alpha.
 using UnityEngine;
 
 public class UIWidget : UIRect
@@ -24,6 +24,10 @@ public class UIWidget : UIRect
 		get { return mColor; }
 		set { mColor = value; }
 	}
+
+	public int width { get; set; } = 100;
+
+	public int height { get; set; } = 100;
 
 	public override float alpha
 	{
