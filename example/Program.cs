@@ -17,7 +17,7 @@ public static class Program
         Application.persistentDataPath = Path.Combine(Environment.CurrentDirectory, "GameData");
 
         Host.Placeholder("LoadingCamera").AddComponent<LoadingMainScene>();
-        Host.Placeholder("GamePlay");
+        Host.Placeholder("GamePlay").transform.Find("CameraGP").gameObject.AddComponent<FieldDecore>();
         GameObject menu = Host.Placeholder("Menu");
         menu.AddComponent<UIRoot>();
         menu.AddComponent<global::Main>();

@@ -36,10 +36,14 @@ namespace UnityEngine
 
 		/// <summary>
 		/// A copy of the object with its children and components; references inside the copied
-		/// hierarchy point into the copy.
+		/// hierarchy point into the copy. A material is copied alone.
 		/// </summary>
 		public static Object Instantiate(Object original, Transform parent)
 		{
+			if (original is Material material)
+			{
+				return new Material(material) { name = material.name + "(Clone)" };
+			}
 			var go = original as GameObject ?? ((Component)original).gameObject;
 			var copies = new System.Collections.Generic.Dictionary<Object, Object>();
 			var copy = Host.Copy(go, copies);
