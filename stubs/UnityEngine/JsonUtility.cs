@@ -5,41 +5,19 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace UnityEngine
 {
 	public static class JsonUtility
 	{
-		private enum Kind
-		{
-			Unsupported,
-			Bool,
-			Integer,
-			Char,
-			Single,
-			Double,
-			String,
-			Enum,
-			Array,
-			List,
-			Composite,
-		}
-
-		// The engine stops following nested objects at this depth, which also ends self-referencing types.
-		private const int MaxDepth = 10;
-
-		private static readonly ConcurrentDictionary<Type, Kind> kinds = new ConcurrentDictionary<Type, Kind>();
 		private static readonly ConcurrentDictionary<Type, FieldInfo[]> fieldsByType = new ConcurrentDictionary<Type, FieldInfo[]>();
-
-		private static readonly JsonDocumentOptions parseOptions = new JsonDocumentOptions
-		{
-			AllowTrailingCommas = true,
-			CommentHandling = JsonCommentHandling.Skip,
-		};
+		private static readonly object NoFit = new object();
 
 		public static string ToJson(object obj)
 		{
@@ -47,14 +25,8 @@ namespace UnityEngine
 			{
 				return "";
 			}
-			Type type = obj.GetType();
-			Kind kind = KindOf(type);
-			if (kind != Kind.Composite && kind != Kind.Unsupported)
-			{
-				return "{}";
-			}
 			var sb = new StringBuilder();
-			WriteObject(sb, obj, type, 0);
+			WriteObject(sb, obj, obj.GetType());
 			return sb.ToString();
 		}
 
@@ -64,18 +36,9 @@ namespace UnityEngine
 			{
 				return default(T);
 			}
-			Type type = typeof(T);
-			Kind kind = KindOf(type);
-			if ((kind != Kind.Composite && kind != Kind.Unsupported) || type.IsAbstract || type.IsInterface)
-			{
-				throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
-			}
-			using (JsonDocument doc = Parse(json))
-			{
-				object target = NewInstance(type);
-				ReadObject(doc.RootElement, target, type);
-				return (T)target;
-			}
+			object target = NewInstance(typeof(T));
+			Read(json, target, typeof(T));
+			return (T)target;
 		}
 
 		public static void FromJsonOverwrite(string json, object objectToOverwrite)
@@ -84,551 +47,213 @@ namespace UnityEngine
 			{
 				throw new ArgumentNullException(nameof(objectToOverwrite));
 			}
-			if (string.IsNullOrWhiteSpace(json))
+			if (!string.IsNullOrWhiteSpace(json))
 			{
-				return;
-			}
-			using (JsonDocument doc = Parse(json))
-			{
-				ReadObject(doc.RootElement, objectToOverwrite, objectToOverwrite.GetType());
+				Read(json, objectToOverwrite, objectToOverwrite.GetType());
 			}
 		}
 
-		private static JsonDocument Parse(string json)
+		// Malformed JSON, or JSON that is not an object, throws ArgumentException.
+		private static void Read(string json, object target, Type type)
 		{
-			JsonDocument doc;
 			try
 			{
-				doc = JsonDocument.Parse(json, parseOptions);
+				using (JsonDocument doc = JsonDocument.Parse(json))
+				{
+					if (doc.RootElement.ValueKind != JsonValueKind.Object)
+					{
+						throw new ArgumentException("JSON must represent an object type.");
+					}
+					ReadObject(doc.RootElement, target, type);
+				}
 			}
 			catch (JsonException e)
 			{
 				throw new ArgumentException("JSON parse error: " + e.Message, e);
 			}
-			if (doc.RootElement.ValueKind != JsonValueKind.Object)
-			{
-				doc.Dispose();
-				throw new ArgumentException("JSON must represent an object type.");
-			}
-			return doc;
 		}
 
-		private static Kind KindOf(Type type)
+		// Types the engine serializes: bool, integers, float, double, string, enums, arrays and
+		// lists of those (not of collections), and plain classes and structs.
+		private static bool IsSupported(Type type, bool allowCollection = true)
 		{
-			return kinds.GetOrAdd(type, ComputeKind);
+			if (type.IsEnum || type == typeof(string))
+			{
+				return true;
+			}
+			if (type.IsPrimitive)
+			{
+				TypeCode code = Type.GetTypeCode(type);
+				return code >= TypeCode.Boolean && code <= TypeCode.Double && code != TypeCode.Char;
+			}
+			Type element = ElementType(type);
+			if (element != null)
+			{
+				return allowCollection && IsSupported(element, false);
+			}
+			string ns = type.Namespace ?? "";
+			return !type.IsArray && !type.IsPointer && !type.IsInterface && !type.IsAbstract && !type.ContainsGenericParameters
+				&& ns != "System" && !ns.StartsWith("System.", StringComparison.Ordinal)
+				&& !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type);
 		}
 
-		private static Kind ComputeKind(Type type)
+		// The element type of a one-dimensional array or a List<T>; null for anything else.
+		private static Type ElementType(Type type)
 		{
-			if (type.IsEnum)
-			{
-				return Kind.Enum;
-			}
-			switch (Type.GetTypeCode(type))
-			{
-				case TypeCode.Boolean:
-					return Kind.Bool;
-				case TypeCode.Char:
-					return Kind.Char;
-				case TypeCode.SByte:
-				case TypeCode.Byte:
-				case TypeCode.Int16:
-				case TypeCode.UInt16:
-				case TypeCode.Int32:
-				case TypeCode.UInt32:
-				case TypeCode.Int64:
-				case TypeCode.UInt64:
-					return Kind.Integer;
-				case TypeCode.Single:
-					return Kind.Single;
-				case TypeCode.Double:
-					return Kind.Double;
-				case TypeCode.String:
-					return Kind.String;
-			}
-			if (type.IsArray)
-			{
-				return type.IsSZArray && IsElementKind(KindOf(type.GetElementType())) ? Kind.Array : Kind.Unsupported;
-			}
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-			{
-				return IsElementKind(KindOf(type.GetGenericArguments()[0])) ? Kind.List : Kind.Unsupported;
-			}
-			return IsComposite(type) ? Kind.Composite : Kind.Unsupported;
+			return type.IsSZArray ? type.GetElementType()
+				: type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
 		}
 
-		// The engine does not serialize collections of collections.
-		private static bool IsElementKind(Kind kind)
-		{
-			return kind != Kind.Unsupported && kind != Kind.Array && kind != Kind.List;
-		}
-
-		private static bool IsComposite(Type type)
-		{
-			if (type.IsPrimitive || type.IsPointer || type.IsByRef || type.IsInterface || type.IsAbstract
-				|| type.ContainsGenericParameters || typeof(Delegate).IsAssignableFrom(type))
-			{
-				return false;
-			}
-			string ns = type.Namespace;
-			if (ns != null && (ns == "System" || ns.StartsWith("System.", StringComparison.Ordinal)))
-			{
-				return false;
-			}
-			if (IsUnityObject(type))
-			{
-				return false;
-			}
-			return type.IsClass || type.IsValueType;
-		}
-
-		private static bool IsUnityObject(Type type)
-		{
-			for (Type t = type; t != null; t = t.BaseType)
-			{
-				if (t.FullName == "UnityEngine.Object")
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-
-		private static Type ElementType(Type collectionType)
-		{
-			return collectionType.IsArray ? collectionType.GetElementType() : collectionType.GetGenericArguments()[0];
-		}
-
+		// Base-class fields first, stopping at the engine's own bases (MonoBehaviour, ScriptableObject, Object).
 		private static FieldInfo[] FieldsOf(Type type)
 		{
-			return fieldsByType.GetOrAdd(type, ComputeFields);
+			if (type == null || (type.Namespace == "UnityEngine" && typeof(Object).IsAssignableFrom(type)))
+			{
+				return Array.Empty<FieldInfo>();
+			}
+			return fieldsByType.GetOrAdd(type, t => FieldsOf(t.BaseType)
+				.Concat(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.Where(f => !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)
+						&& (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && IsSupported(f.FieldType)))
+				.ToArray());
 		}
 
-		private static FieldInfo[] ComputeFields(Type type)
+		// A default-constructed value, or null when a class has no parameterless constructor.
+		private static object NewDefault(Type type)
 		{
-			var levels = new List<Type>();
-			for (Type t = type; t != null && t != typeof(object) && t != typeof(ValueType); t = t.BaseType)
-			{
-				if (t.Namespace == "UnityEngine" && (t != type || IsUnityObject(t)))
-				{
-					break;
-				}
-				levels.Add(t);
-			}
-			var result = new List<FieldInfo>();
-			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-			for (int i = levels.Count - 1; i >= 0; i--)
-			{
-				foreach (FieldInfo field in levels[i].GetFields(flags))
-				{
-					if (IsSerialized(field) && KindOf(field.FieldType) != Kind.Unsupported)
-					{
-						result.Add(field);
-					}
-				}
-			}
-			return result.ToArray();
-		}
-
-		private static bool IsSerialized(FieldInfo field)
-		{
-			if (field.IsStatic || field.IsInitOnly || field.IsLiteral || field.IsDefined(typeof(NonSerializedAttribute), false))
-			{
-				return false;
-			}
-			return field.IsPublic || field.IsDefined(typeof(SerializeField), false);
-		}
-
-		private static bool NeedsDepth(Type type, Kind kind)
-		{
-			if (kind == Kind.Array || kind == Kind.List)
-			{
-				return KindOf(ElementType(type)) == Kind.Composite;
-			}
-			return kind == Kind.Composite;
+			bool constructible = type.IsValueType
+				|| type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null;
+			return constructible ? Activator.CreateInstance(type, true) : null;
 		}
 
 		private static object NewInstance(Type type)
 		{
-			if (type.IsValueType)
-			{
-				return Activator.CreateInstance(type);
-			}
-			object created = NewDefaultConstructed(type);
-			return created ?? RuntimeHelpers.GetUninitializedObject(type);
+			return NewDefault(type) ?? RuntimeHelpers.GetUninitializedObject(type);
 		}
 
-		private static object NewDefaultConstructed(Type type)
+		private static void WriteObject(StringBuilder sb, object obj, Type type)
 		{
-			if (type.IsValueType)
+			if (obj == null)
 			{
-				return Activator.CreateInstance(type);
+				sb.Append("null");
+				return;
 			}
-			ConstructorInfo ctor = type.GetConstructor(
-				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-			if (ctor == null)
-			{
-				return null;
-			}
-			return ctor.Invoke(BindingFlags.DoNotWrapExceptions, null, null, null);
-		}
-
-		private static object DefaultElement(Type type, Kind kind)
-		{
-			if (kind == Kind.Composite)
-			{
-				return NewDefaultConstructed(type);
-			}
-			return type.IsValueType ? Activator.CreateInstance(type) : null;
-		}
-
-		// Writing
-
-		private static void WriteObject(StringBuilder sb, object obj, Type type, int depth)
-		{
 			sb.Append('{');
-			bool first = true;
-			foreach (FieldInfo field in FieldsOf(type))
+			FieldInfo[] fields = FieldsOf(type);
+			for (int i = 0; i < fields.Length; i++)
 			{
-				Type fieldType = field.FieldType;
-				Kind kind = KindOf(fieldType);
-				if (depth >= MaxDepth && NeedsDepth(fieldType, kind))
-				{
-					continue;
-				}
-				if (!first)
-				{
-					sb.Append(',');
-				}
-				first = false;
-				WriteString(sb, field.Name);
-				sb.Append(':');
-				WriteValue(sb, field.GetValue(obj), fieldType, kind, depth);
+				sb.Append(i > 0 ? "," : "").Append('"').Append(fields[i].Name).Append("\":");
+				WriteValue(sb, fields[i].GetValue(obj), fields[i].FieldType);
 			}
 			sb.Append('}');
 		}
 
-		private static void WriteValue(StringBuilder sb, object value, Type type, Kind kind, int depth)
+		private static void WriteValue(StringBuilder sb, object value, Type type)
 		{
-			switch (kind)
+			Type element = ElementType(type);
+			if (type == typeof(string))
 			{
-				case Kind.Bool:
-					sb.Append((bool)value ? "true" : "false");
-					break;
-				case Kind.Integer:
-					sb.Append(((IFormattable)value).ToString(null, CultureInfo.InvariantCulture));
-					break;
-				case Kind.Char:
-					sb.Append(((int)(char)value).ToString(CultureInfo.InvariantCulture));
-					break;
-				case Kind.Single:
+				sb.Append('"').Append(JsonEncodedText.Encode((string)value ?? "", JavaScriptEncoder.UnsafeRelaxedJsonEscaping).Value).Append('"');
+			}
+			else if (type == typeof(bool))
+			{
+				sb.Append((bool)value ? "true" : "false");
+			}
+			else if (type.IsEnum || type.IsPrimitive)
+			{
+				// Enums as their number; float and double as the shortest text that reads back the same.
+				object number = type.IsEnum ? Convert.ChangeType(value, Enum.GetUnderlyingType(type)) : value;
+				sb.Append(((IFormattable)number).ToString(null, CultureInfo.InvariantCulture));
+			}
+			else if (element != null)
+			{
+				sb.Append('[');
+				int count = 0;
+				foreach (object item in (IList)value ?? Array.Empty<object>())
 				{
-					float f = (float)value;
-					if (float.IsFinite(f))
-					{
-						sb.Append(f.ToString("R", CultureInfo.InvariantCulture));
-					}
-					else
-					{
-						WriteString(sb, f.ToString(CultureInfo.InvariantCulture));
-					}
-					break;
+					sb.Append(count++ > 0 ? "," : "");
+					WriteValue(sb, item, element);
 				}
-				case Kind.Double:
-				{
-					double d = (double)value;
-					if (double.IsFinite(d))
-					{
-						sb.Append(d.ToString("R", CultureInfo.InvariantCulture));
-					}
-					else
-					{
-						WriteString(sb, d.ToString(CultureInfo.InvariantCulture));
-					}
-					break;
-				}
-				case Kind.String:
-					WriteString(sb, (string)value ?? "");
-					break;
-				case Kind.Enum:
-				{
-					object number = Convert.ChangeType(value, Enum.GetUnderlyingType(type), CultureInfo.InvariantCulture);
-					sb.Append(((IFormattable)number).ToString(null, CultureInfo.InvariantCulture));
-					break;
-				}
-				case Kind.Array:
-				case Kind.List:
-				{
-					sb.Append('[');
-					if (value != null)
-					{
-						Type elementType = ElementType(type);
-						Kind elementKind = KindOf(elementType);
-						bool first = true;
-						foreach (object item in (IList)value)
-						{
-							if (!first)
-							{
-								sb.Append(',');
-							}
-							first = false;
-							WriteValue(sb, item, elementType, elementKind, depth);
-						}
-					}
-					sb.Append(']');
-					break;
-				}
-				case Kind.Composite:
-				{
-					object obj = value ?? NewDefaultConstructed(type);
-					if (obj == null)
-					{
-						sb.Append("null");
-					}
-					else
-					{
-						WriteObject(sb, obj, type, depth + 1);
-					}
-					break;
-				}
+				sb.Append(']');
+			}
+			else
+			{
+				// A null nested object is written as a new one, or as null when none can be made.
+				WriteObject(sb, value ?? NewDefault(type), type);
 			}
 		}
 
-		private static void WriteString(StringBuilder sb, string s)
+		// Only fields present in the JSON change, and only when the value fits the field.
+		private static void ReadObject(JsonElement json, object target, Type type)
 		{
-			sb.Append('"');
-			foreach (char c in s)
-			{
-				switch (c)
-				{
-					case '"':
-						sb.Append("\\\"");
-						break;
-					case '\\':
-						sb.Append("\\\\");
-						break;
-					case '\n':
-						sb.Append("\\n");
-						break;
-					case '\r':
-						sb.Append("\\r");
-						break;
-					case '\t':
-						sb.Append("\\t");
-						break;
-					case '\b':
-						sb.Append("\\b");
-						break;
-					case '\f':
-						sb.Append("\\f");
-						break;
-					default:
-						if (c < 0x20)
-						{
-							sb.Append("\\u").Append(((int)c).ToString("x4", CultureInfo.InvariantCulture));
-						}
-						else
-						{
-							sb.Append(c);
-						}
-						break;
-				}
-			}
-			sb.Append('"');
-		}
-
-		// Reading
-
-		private static void ReadObject(JsonElement element, object target, Type type)
-		{
-			var members = new Dictionary<string, JsonElement>(StringComparer.Ordinal);
-			foreach (JsonProperty property in element.EnumerateObject())
-			{
-				members[property.Name] = property.Value;
-			}
-			if (members.Count == 0)
-			{
-				return;
-			}
 			foreach (FieldInfo field in FieldsOf(type))
 			{
-				if (!members.TryGetValue(field.Name, out JsonElement value))
+				if (json.TryGetProperty(field.Name, out JsonElement value))
 				{
-					continue;
-				}
-				Kind kind = KindOf(field.FieldType);
-				object current = kind == Kind.Composite ? field.GetValue(target) : null;
-				if (TryRead(value, field.FieldType, kind, current, out object result))
-				{
-					field.SetValue(target, result);
+					object read = ReadValue(value, field.FieldType, field.GetValue(target));
+					if (read != NoFit)
+					{
+						field.SetValue(target, read);
+					}
 				}
 			}
 		}
 
-		// False when the JSON value does not fit the type, so the caller keeps what it had.
-		private static bool TryRead(JsonElement element, Type type, Kind kind, object current, out object result)
+		// The value the JSON gives for the type, or NoFit when the JSON value's kind does not fit it.
+		private static object ReadValue(JsonElement json, Type type, object current)
 		{
-			result = null;
-			switch (kind)
+			JsonValueKind kind = json.ValueKind;
+			Type element = ElementType(type);
+			if (type == typeof(string))
 			{
-				case Kind.Bool:
-					if (element.ValueKind == JsonValueKind.True || element.ValueKind == JsonValueKind.False)
-					{
-						result = element.ValueKind == JsonValueKind.True;
-						return true;
-					}
-					return false;
-				case Kind.Integer:
-					return TryReadDecimal(element, out decimal integer) && TryConvertInteger(integer, type, out result);
-				case Kind.Char:
-				{
-					if (TryReadDecimal(element, out decimal code) && TryConvertInteger(code, typeof(ushort), out object unsigned))
-					{
-						result = (char)(ushort)unsigned;
-						return true;
-					}
-					if (element.ValueKind == JsonValueKind.String)
-					{
-						string s = element.GetString();
-						if (s.Length == 1)
-						{
-							result = s[0];
-							return true;
-						}
-					}
-					return false;
-				}
-				case Kind.Single:
-				{
-					string text = NumberText(element);
-					if (text != null && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f))
-					{
-						result = f;
-						return true;
-					}
-					return false;
-				}
-				case Kind.Double:
-				{
-					string text = NumberText(element);
-					if (text != null && double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double d))
-					{
-						result = d;
-						return true;
-					}
-					return false;
-				}
-				case Kind.String:
-					if (element.ValueKind == JsonValueKind.String)
-					{
-						result = element.GetString();
-						return true;
-					}
-					return element.ValueKind == JsonValueKind.Null;
-				case Kind.Enum:
-				{
-					if (element.ValueKind == JsonValueKind.String
-						&& Enum.TryParse(type, element.GetString().Trim(), true, out object named))
-					{
-						result = named;
-						return true;
-					}
-					if (TryReadDecimal(element, out decimal number)
-						&& TryConvertInteger(number, Enum.GetUnderlyingType(type), out object underlying))
-					{
-						result = Enum.ToObject(type, underlying);
-						return true;
-					}
-					return false;
-				}
-				case Kind.Array:
-				case Kind.List:
-				{
-					if (element.ValueKind != JsonValueKind.Array)
-					{
-						return false;
-					}
-					Type elementType = ElementType(type);
-					Kind elementKind = KindOf(elementType);
-					var items = new List<object>();
-					foreach (JsonElement item in element.EnumerateArray())
-					{
-						if (!TryRead(item, elementType, elementKind, null, out object read))
-						{
-							read = DefaultElement(elementType, elementKind);
-						}
-						items.Add(read);
-					}
-					IList collection;
-					if (kind == Kind.Array)
-					{
-						collection = Array.CreateInstance(elementType, items.Count);
-						for (int i = 0; i < items.Count; i++)
-						{
-							collection[i] = items[i];
-						}
-					}
-					else
-					{
-						collection = (IList)Activator.CreateInstance(type, items.Count);
-						foreach (object item in items)
-						{
-							collection.Add(item);
-						}
-					}
-					result = collection;
-					return true;
-				}
-				case Kind.Composite:
-				{
-					if (element.ValueKind != JsonValueKind.Object)
-					{
-						return false;
-					}
-					object target = current ?? NewInstance(type);
-					ReadObject(element, target, type);
-					result = target;
-					return true;
-				}
+				return kind == JsonValueKind.String ? json.GetString() : kind == JsonValueKind.Null ? null : NoFit;
 			}
-			return false;
-		}
-
-		private static string NumberText(JsonElement element)
-		{
-			switch (element.ValueKind)
+			if (type == typeof(bool))
 			{
-				case JsonValueKind.Number:
-					return element.GetRawText();
-				case JsonValueKind.String:
-					return element.GetString().Trim();
-				default:
-					return null;
+				return kind == JsonValueKind.True || kind == JsonValueKind.False ? kind == JsonValueKind.True : NoFit;
 			}
+			if (type.IsEnum || type.IsPrimitive)
+			{
+				return ReadNumber(kind == JsonValueKind.Number ? json.GetRawText() : kind == JsonValueKind.String ? json.GetString() : null, type);
+			}
+			if (element != null && kind == JsonValueKind.Array)
+			{
+				Array array = Array.CreateInstance(element, json.GetArrayLength());
+				int i = 0;
+				foreach (JsonElement item in json.EnumerateArray())
+				{
+					object read = ReadValue(item, element, null);
+					array.SetValue(read == NoFit ? NewDefault(element) : read, i++);
+				}
+				return type.IsArray ? array : Activator.CreateInstance(type, new object[] { array });
+			}
+			if (element == null && kind == JsonValueKind.Object)
+			{
+				object target = current ?? NewInstance(type);
+				ReadObject(json, target, type);
+				return target;
+			}
+			return NoFit;
 		}
 
-		private static bool TryReadDecimal(JsonElement element, out decimal value)
+		// Integers take any number in range, dropping a fraction; enums also take a member name.
+		private static object ReadNumber(string text, Type type)
 		{
-			string text = NumberText(element);
 			if (text == null)
 			{
-				value = 0;
-				return false;
+				return NoFit;
 			}
-			return decimal.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
-		}
-
-		private static bool TryConvertInteger(decimal value, Type integerType, out object result)
-		{
+			Type number = type.IsEnum ? Enum.GetUnderlyingType(type) : type;
 			try
 			{
-				result = Convert.ChangeType(decimal.Truncate(value), integerType, CultureInfo.InvariantCulture);
-				return true;
+				object value = number == typeof(float) || number == typeof(double)
+					? Convert.ChangeType(text, number, CultureInfo.InvariantCulture)
+					: Convert.ChangeType(decimal.Truncate(decimal.Parse(text, NumberStyles.Float, CultureInfo.InvariantCulture)), number, CultureInfo.InvariantCulture);
+				return type.IsEnum ? Enum.ToObject(type, value) : value;
 			}
-			catch (OverflowException)
+			catch (Exception e) when (e is FormatException || e is OverflowException)
 			{
-				result = null;
-				return false;
+				return type.IsEnum && Enum.TryParse(type, text, true, out object named) ? named : NoFit;
 			}
 		}
 	}
