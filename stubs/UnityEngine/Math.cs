@@ -14,8 +14,6 @@ namespace UnityEngine
 			this.y = y;
 		}
 
-		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
-
 		public override string ToString()
 		{
 			return string.Format("({0:F1}, {1:F1})", x, y);
@@ -170,8 +168,6 @@ namespace UnityEngine
 		{
 			return HashCode.Combine(r, g, b, a);
 		}
-
-		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 
 		public override string ToString()
 		{
