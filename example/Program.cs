@@ -20,6 +20,7 @@ public static class Program
         Host.Placeholder("GamePlay").transform.Find("CameraGP").gameObject.AddComponent<FieldDecore>();
         GameObject menu = Host.Placeholder("Menu");
         menu.AddComponent<UIRoot>();
+        menu.transform.Find("Camera/FrontBlacktPlane").gameObject.SetActive(false);
         menu.AddComponent<global::Main>();
         Host.Placeholder("Touch Visualizer");
 

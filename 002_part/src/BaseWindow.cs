@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A window opened by WindowsMgr: its body is the "Window" child. It fades in when shown and out
-/// when closed, and gets the messages sent to it while it is enabled.
+/// when closed, and gets the messages sent to it while it is enabled. The back key closes the top
+/// window once it is shown.
 /// </summary>
 public class BaseWindow : MonoBehaviour
 {
@@ -26,6 +27,10 @@ public class BaseWindow : MonoBehaviour
 
     void Update()
     {
+        if (isShow && WindowsMgr.window == gameObject && Input.GetKeyDown(KeyCode.Escape))
+        {
+            OnPressEscape();
+        }
         DoUpdate();
     }
 

@@ -132,12 +132,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Under a placeholder, a component the art would carry is added when asked for.
+		/// Under a placeholder, a component the art would carry is added when asked for; so is it on a
+		/// copy of a blank prefab placed under a parent.
 		/// </summary>
 		public Component GetComponent(Type type)
 		{
 			var found = components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
-			if (found == null && !placeholder && IsBlank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+			if (found == null && (!placeholder || transform.parent != null) && IsBlank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
 			{
 				found = AddComponent(type);
 			}

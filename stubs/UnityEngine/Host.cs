@@ -62,6 +62,15 @@ namespace UnityEngine
 				}
 			}
 			FlushDestroyed();
+			Input.keyDown = KeyCode.None;
+		}
+
+		/// <summary>
+		/// The key goes down in the next frame, as the device's key does when pressed.
+		/// </summary>
+		public static void PressKey(KeyCode key)
+		{
+			Input.keyDown = key;
 		}
 
 		/// <summary>
@@ -89,6 +98,7 @@ namespace UnityEngine
 			destroyQueue.Clear();
 			Resources.loaded.Clear();
 			PlayerPrefs.Reset();
+			Input.keyDown = KeyCode.None;
 			Random.Reset();
 			Time.Reset();
 		}

@@ -1,8 +1,8 @@
 // Stand-in for the engine's Resources and TextAsset (UnityEngine): assets are read from the
 // Resources folder beside the running program. A .csv, .txt or .json file is a TextAsset; a .asset
 // file holds a ScriptableObject's fields as JSON, its class named by the file. The art is not here:
-// a prefab (a GameObject path with no file) is a blank placeholder named after the path's last
-// part, and other assets with no file are null. An asset loaded once is the same object each time.
+// a prefab (a GameObject path with no file) is a blank placeholder and a sound (under Audio/) a
+// blank clip, each named after the path's last part, and other assets with no file are null. An asset loaded once is the same object each time.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -57,6 +57,10 @@ namespace UnityEngine
 				{
 					asset = new TextAsset { text = File.ReadAllText(text) };
 				}
+				else if (path.StartsWith("Audio/"))
+				{
+					asset = new AudioClip();
+				}
 				else if (type == null || type == typeof(GameObject))
 				{
 					asset = new GameObject(Path.GetFileName(path)) { placeholder = true, asset = true };
@@ -76,7 +80,7 @@ namespace UnityEngine
 namespace UnityEngine
 {
 	/// <summary>
-	/// A sound; there is no sound file here, so none is ever loaded.
+	/// A sound; there is no sound file here, so each is blank.
 	/// </summary>
 	public class AudioClip : Object
 	{

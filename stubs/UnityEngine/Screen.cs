@@ -1,5 +1,5 @@
 // Stand-in for the engine's Screen, Input and Camera (UnityEngine): a screen and a device whose
-// size and orientation the host sets; a camera renders nothing.
+// size, orientation and pressed key the host sets; a camera renders nothing.
 namespace UnityEngine
 {
 	public enum ScreenOrientation
@@ -33,9 +33,25 @@ namespace UnityEngine
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
 	}
 
+	public enum KeyCode
+	{
+		None,
+		Escape
+	}
+
 	public static class Input
 	{
+		internal static KeyCode keyDown;
+
 		public static DeviceOrientation deviceOrientation { get; set; } = DeviceOrientation.Portrait;
+
+		/// <summary>
+		/// True during the frame in which the host pressed the key (Host.PressKey).
+		/// </summary>
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return key != KeyCode.None && key == keyDown;
+		}
 	}
 
 	public class Camera : Behaviour

@@ -49,6 +49,7 @@ namespace Game.Tests
 			foreach (string name in names)
 			{
 				GameObject comix = WindowsMgr.ShowLocation(name, true);
+				Host.Run(0.4f);
 				int presses = 0;
 				string music = null;
 				while (WindowsMgr.location == comix)
@@ -70,6 +71,15 @@ namespace Game.Tests
 			}
 			Assert.DoesNotContain("Error", Log);
 			Assert.DoesNotContain("Exception", Log);
+		}
+
+		[Fact]
+		public void ASoundWithNoFileIsPlayedBlank()
+		{
+			StartGame();
+			WindowsMgr.ShowLocation("Comix41", false);
+			PlayScene();
+			Assert.Contains("Sound: play persAppearance", Log);
 		}
 
 		[Fact]

@@ -37,6 +37,7 @@ namespace Game.Tests
 			Host.Placeholder("GamePlay");
 			GameObject menu = Host.Placeholder("Menu");
 			menu.AddComponent<UIRoot>();
+			menu.transform.Find("Camera/FrontBlacktPlane").gameObject.SetActive(false);
 			menu.AddComponent<Main>();
 			Host.Placeholder("Touch Visualizer");
 			Host.Run(1f);

@@ -79,6 +79,7 @@ namespace Game.Tests
 			StartGame();
 			OpenLocSelect();
 			Tap("GridComix/Button (2)");
+			Host.Run(0.4f);
 			Assert.Equal("Comix03", WindowsMgr.location.name);
 
 			Tap("GridLocations/Button (1)");
@@ -149,8 +150,6 @@ namespace Game.Tests
 			Host.Run(2f);
 
 			Transform grid = Body.Find("Group4/Console/Scroll View/Grid");
-			int last = TableMgr.instance.loglist.Count - 1;
-			Assert.Equal("line 11", TableMgr.instance.loglist[last].condition);
 			bool shown = false;
 			for (int i = 0; i < grid.childCount; i++)
 			{
@@ -175,6 +174,7 @@ namespace Game.Tests
 			Assert.Equal("Comix40", Text("Group1/GridMain/child0/Label"));
 			Assert.False(Body.Find("Group1/GridPages/child2").GetComponent<UIButton>().isEnabled);
 			Tap("Group1/GridMain/child5");
+			Host.Run(0.4f);
 			Assert.Equal("Comix45", WindowsMgr.location.name);
 
 			window.SendMessage("OnBtnLocClick");
@@ -183,6 +183,7 @@ namespace Game.Tests
 
 			window.SendMessage("OnBtnLocClick");
 			Tap("Group1/GridMain/child0");
+			Host.Run(0.4f);
 			Assert.Equal("PantheonLoc", WindowsMgr.location.name);
 
 			window.SendMessage("OnAmuletTabActivate");

@@ -216,5 +216,43 @@ namespace Game.Tests
 			Host.Frame();
 			Assert.Equal(1871, root.minimumHeight);
 		}
+
+		[Fact]
+		public void TheBackKeyClosesTheTopWindowOnly()
+		{
+			StartGame();
+			GameObject lifemax = WindowsMgr.ActiveWindow<LifeMax>();
+			Host.Run(0.5f);
+			GameObject top = WindowsMgr.ActiveWindow<NoInternet>();
+			Host.PressKey(KeyCode.Escape);
+			Host.Run(0.5f);
+			Assert.True(top != null);
+			Host.PressKey(KeyCode.Escape);
+			Host.Run(0.5f);
+			Assert.True(top == null);
+			Assert.Same(lifemax, WindowsMgr.window);
+
+			Host.PressKey(KeyCode.Escape);
+			Host.Run(0.5f);
+			Assert.True(lifemax == null);
+		}
+
+		[Fact]
+		public void TheBlackPlaneHidesTheChangeOfLocation()
+		{
+			StartGame();
+			Assert.False(Main.IsFrontBackPlaneEnabled());
+			GameObject old = WindowsMgr.location;
+			GameObject next = WindowsMgr.ShowLocation<PantheonLoc>(true);
+			while (WindowsMgr.location == old)
+			{
+				Assert.True(old.activeInHierarchy && !next.activeSelf);
+				Host.Frame();
+			}
+			Assert.True(old == null && next.activeInHierarchy);
+			Assert.Equal(1f, Alpha("FrontBlacktPlane"));
+			Host.Run(0.4f);
+			Assert.False(Main.IsFrontBackPlaneEnabled());
+		}
 	}
 }
