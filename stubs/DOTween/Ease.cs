@@ -4,31 +4,17 @@ namespace DG.Tweening
 {
 	public enum Ease
 	{
-		Unset,
-		Linear,
-		InSine,
-		OutSine,
 		InOutSine,
-		InQuad,
 		OutQuad,
-		InOutQuad,
-		InExpo,
 		OutExpo,
-		InOutExpo,
 		InBack,
 		OutBack,
-		InOutBack,
-		InBounce,
-		OutBounce,
 		InOutBounce
 	}
 
 	public enum RotateMode
 	{
-		Fast,
-		FastBeyond360,
-		WorldAxisAdd,
-		LocalAxisAdd
+		Fast
 	}
 
 	public delegate void TweenCallback();

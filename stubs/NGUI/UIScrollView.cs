@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UIScrollView, UIDragScrollView and SpringPanel (global namespace, as NGUI
-// is): a scroll view moves its panel's object; a drag on an item moves the scroll view above it
-// along its direction; a spring pulls a panel's object to a place over the frames.
+// is): a scroll view moves its panel's object back to its start; a drag scroll view marks an item
+// that drags its scroll view; a spring pulls a panel's object to a place over the frames.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
@@ -17,29 +17,10 @@ public class UIScrollView : MonoBehaviour
 	{
 		transform.localPosition = Vector3.zero;
 	}
-
-	public void MoveRelative(Vector3 relative)
-	{
-		transform.localPosition += movement == Movement.Horizontal ? new Vector3(relative.x, 0f, 0f) : new Vector3(0f, relative.y, 0f);
-	}
 }
 
 public class UIDragScrollView : MonoBehaviour
 {
-	public UIScrollView scrollView;
-
-	void OnDrag(Vector2 delta)
-	{
-		for (var t = transform.parent; scrollView == null && t != null; t = t.parent)
-		{
-			var found = t.gameObject.GetComponents<UIScrollView>();
-			scrollView = found.Length > 0 ? found[0] : null;
-		}
-		if (scrollView != null)
-		{
-			scrollView.MoveRelative(delta);
-		}
-	}
 }
 
 public class SpringPanel : MonoBehaviour

@@ -30,11 +30,6 @@ public abstract class UITweener : MonoBehaviour
 	float mWaited;
 	float mDirection = 1f;
 
-	public float tweenFactor
-	{
-		get { return mFactor; }
-	}
-
 	/// <summary>
 	/// onFinished then holds only this callback.
 	/// </summary>

@@ -7,14 +7,7 @@ public class UIWidget : UIRect
 	public enum Pivot
 	{
 		TopLeft,
-		Top,
-		TopRight,
-		Left,
-		Center,
-		Right,
-		BottomLeft,
-		Bottom,
-		BottomRight
+		Top
 	}
 
 	Color mColor = Color.white;

@@ -8,7 +8,6 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		OSXPlayer = 1,
-		WindowsPlayer = 2,
 		IPhonePlayer = 8,
 		Android = 11,
 		LinuxPlayer = 13,
@@ -18,15 +17,13 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaLocalAreaNetwork
 	}
 
 	public enum SystemLanguage
 	{
 		English = 10,
-		Russian = 30,
-		Unknown = 42
+		Russian = 30
 	}
 
 	public static class Application

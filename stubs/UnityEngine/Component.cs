@@ -192,7 +192,6 @@ namespace UnityEngine
 			return current;
 		}
 
-		[System.Obsolete("FindChild has been deprecated. Use Transform.Find instead")]
 		public Transform FindChild(string path)
 		{
 			return Find(path);

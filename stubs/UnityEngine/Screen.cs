@@ -4,24 +4,19 @@ namespace UnityEngine
 {
 	public enum ScreenOrientation
 	{
-		Unknown = 0,
 		Portrait = 1,
 		PortraitUpsideDown = 2,
 		LandscapeLeft = 3,
 		Landscape = 3,
-		LandscapeRight = 4,
-		AutoRotation = 5
+		LandscapeRight = 4
 	}
 
 	public enum DeviceOrientation
 	{
-		Unknown,
 		Portrait,
 		PortraitUpsideDown,
 		LandscapeLeft,
-		LandscapeRight,
-		FaceUp,
-		FaceDown
+		LandscapeRight
 	}
 
 	public static class Screen

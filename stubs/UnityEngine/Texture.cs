@@ -1,5 +1,5 @@
-// Stand-in for the engine's Texture and Texture2D (UnityEngine): pictures with a name and a size
-// and no pixels, since nothing is drawn here.
+// Stand-in for the engine's Texture and Texture2D (UnityEngine), and UnityEngine.UI's Text: pictures
+// with a name and no pixels, since nothing is drawn here.
 namespace UnityEngine
 {
 	public class Texture : Object

@@ -12,13 +12,11 @@ namespace UnityEngine
 
 		public static int frameCount { get; private set; }
 
-		public static float timeScale { get; set; } = 1f;
-
 		internal static void Advance(float seconds)
 		{
 			frameCount++;
 			realtimeSinceStartup += seconds;
-			deltaTime = seconds * timeScale;
+			deltaTime = seconds;
 			time += deltaTime;
 		}
 
@@ -26,7 +24,6 @@ namespace UnityEngine
 		{
 			time = deltaTime = realtimeSinceStartup = 0f;
 			frameCount = 0;
-			timeScale = 1f;
 		}
 	}
 }

@@ -62,7 +62,6 @@ namespace UnityEngine
 		}
 	}
 
-	[System.Obsolete("Use UnityWebRequest, a fully featured replacement which is more efficient and has additional features")]
 	public class WWW
 	{
 		/// <summary>

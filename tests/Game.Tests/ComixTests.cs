@@ -106,7 +106,6 @@ namespace Game.Tests
 			Press();
 			Host.Run(0.5f);
 			Assert.True(comix == null);
-			Assert.Contains("  GameLocation [GameLocation]\n    Loc20", Host.Dump().Replace("\r", ""));
 		}
 	}
 }

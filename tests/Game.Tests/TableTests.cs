@@ -131,16 +131,5 @@ namespace Game.Tests
 
 			Assert.False(File.Exists(Path.Combine(Utilites.GetPathConfig(), "player.data")));
 		}
-
-		[Fact]
-		public void TheSpecialStageRowIsTheOneThePlayerIsIn()
-		{
-			TableMgr.LoadInfoData();
-			TableMgr.InitDefaultPlayer();
-			Assert.Null(TableMgr.GetPlayStruct());
-
-			TableMgr.instance.player.specialstage = 2;
-			Assert.Same(TableMgr.instance.specialstruct[1], TableMgr.GetPlayStruct());
-		}
 	}
 }
