@@ -29,8 +29,10 @@ public static class Utilites
         }
         sv.movement = vertical ? UIScrollView.Movement.Vertical : UIScrollView.Movement.Horizontal;
         wrap.cullContent = cullContent;
-        wrap.minIndex = vertical ? 1 - dataCount : 0;
-        wrap.maxIndex = vertical ? 0 : dataCount - 1;
+        // Equal ends would mean no limit, so the end past which the indices never go (0 up a
+        // vertical list, 0 left of a horizontal one) is set a step out: one entry shows once too.
+        wrap.minIndex = vertical ? 1 - dataCount : -1;
+        wrap.maxIndex = vertical ? 1 : dataCount - 1;
         wrap.onInitializeItem = onInit;
         if (resetPosition)
         {

@@ -172,5 +172,23 @@ namespace Game.Tests
 			Assert.True(grid.GetChild(2).GetChild(0).gameObject.activeSelf);
 			Assert.False(grid.GetChild(2).GetChild(1).gameObject.activeSelf);
 		}
+
+		[Fact]
+		public void LostProgressWithFewerRowsThanItsPoolShowsEachPurchaserOnce()
+		{
+			TableMgr.instance.purchaserlist.Add(new RewardPlayer { type = ChestIdType.soft1, count = 100 });
+			TableMgr.instance.purchaserlist.Add(new RewardPlayer { type = ChestIdType.hard, count = 1 });
+			StartGame();
+
+			Transform grid = Body(WindowsMgr.window).Find("Scroll View/Grid");
+			Assert.True(grid.GetChild(0).gameObject.activeSelf);
+			for (int i = 1; i < grid.childCount; i++)
+			{
+				Assert.False(grid.GetChild(i).gameObject.activeSelf);
+			}
+			Assert.Equal("100", Text(grid.GetChild(0).GetChild(0), "LabelCoins"));
+			Assert.Equal("Textures/hard", Texture(grid.GetChild(0).GetChild(1)));
+			Assert.False(grid.GetChild(0).GetChild(2).gameObject.activeSelf);
+		}
 	}
 }
