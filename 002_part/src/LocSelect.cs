@@ -41,14 +41,15 @@ public class LocSelect : BaseWindow
 		InitGridLoc();
 		// ================    INIT GRID EVENTS
 		InitGridEvent();
+		// The selected stage's page (73/10 = 7 in that example), its button marked within the set
+		// (7%5 = 2). Not SelectPage, which moves on to the next set at the set's last button.
+		this.selpage = TableMgr.instance.player.selstage/this.gridloctr.childCount;
+		this.SetBtnColor(this.selpage%this.gridpagestr.childCount);
 		SetGridPageLabels();
 		SetGridComixLabels();
 		SetGridLocLabels();
 		SetGridEventLabels();
 		InitAchievementGrid();
-		// This passes the absolute page (73/10 = 7 in that example). SelectPage acts only for
-		// values from 1 to one below the page button count; anything else changes nothing.
-		this.SelectPage(TableMgr.instance.player.selstage/this.gridloctr.childCount);
 	}
 
 	private void InitGridPages()

@@ -74,6 +74,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void LocSelectOpensOnThePageOfTheSelectedStageWhereverItsButtonIs()
+		{
+			StartGame();
+			foreach (var (selstage, button, stage) in new[] { (45, 4, "Stage41"), (3, 0, "Stage1"), (73, 2, "Stage71") })
+			{
+				TableMgr.instance.player.selstage = selstage;
+				OpenLocSelect();
+				Assert.Equal(stage, Text("GridLocations/Button (0)/Container/Label"));
+				Assert.Equal(selstage < 50 ? "1" : "6", Text("GridPages/Button (0)/Container/Label"));
+				Assert.Equal(Color.white * 0.5f, Body.Find("GridPages/Button (" + button + ")").GetComponent<UIButton>().defaultColor);
+			}
+		}
+
+		[Fact]
 		public void LocSelectCellsOpenComixStagesEventsAndAchievements()
 		{
 			StartGame();
