@@ -178,8 +178,9 @@ public partial class TableMgr
     }
 
     /// <summary>
-    /// Saves the player and the settings. Nothing is written before the saved player has been
-    /// read, so a start can't overwrite a save with defaults.
+    /// Saves the player and the settings, with sendtoserver the player on the game's server too.
+    /// Nothing is written before the saved player has been read, so a start can't overwrite a
+    /// save with defaults.
     /// </summary>
     public static void SaveData(MBCallback callback = null, bool sendtoserver = false)
     {
@@ -214,6 +215,10 @@ public partial class TableMgr
                 }
                 File.WriteAllText(datafile, playerjson);
                 File.WriteAllText(Path.Combine(instance.pathConfig, instance.settingsfilename), settingsjson);
+            }
+            if (sendtoserver)
+            {
+                SendDataToServer(playerjson);
             }
         }
         if (callback != null)

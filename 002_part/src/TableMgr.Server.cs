@@ -75,6 +75,23 @@ public partial class TableMgr
     }
 
     /// <summary>
+    /// Gives the server the signed-in player's save (JSON), for the player's other devices to
+    /// load. Nothing is sent with no connection or nobody signed in.
+    /// </summary>
+    static void SendDataToServer(string playerjson)
+    {
+        WWWForm form = GetPlayerForm();
+        if (form != null && Service.Inet())
+        {
+            form.AddField("data", playerjson);
+            instance.StartCoroutine(instance.RequestServer("save", form, (ServerAnswer answer) =>
+            {
+                Debug.Log("player sent to server [" + (answer != null) + "]");
+            }));
+        }
+    }
+
+    /// <summary>
     /// Makes the server forget the signed-in player's progress.
     /// </summary>
     public static void WipeServerData()

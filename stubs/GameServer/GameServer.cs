@@ -1,7 +1,7 @@
 // Stand-in for the game's server, which TableMgr asks at NativePluginSettings.BaseUrl: "load" gives
-// the saved progress of a player (form fields platform and userid) with the server's time, "wipe"
-// forgets it, "time" gives the time alone. An HttpStandIn; it keeps the progress it was given per
-// player and its clock, and answers from them.
+// the saved progress of a player (form fields platform and userid) with the server's time, "save"
+// keeps it (field data) and "wipe" forgets it, "time" gives the time alone. An HttpStandIn; it
+// keeps the progress it was given per player and its clock, and answers from them.
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -45,7 +45,7 @@ namespace Stubs
 		protected override string Handle(string method, string host, string path, List<KeyValuePair<string, string>> form)
 		{
 			var name = path.Substring(path.LastIndexOf('/') + 1);
-			if (method != "POST" || (name != "load" && name != "time" && name != "wipe"))
+			if (method != "POST" || (name != "load" && name != "time" && name != "wipe" && name != "save"))
 			{
 				return null;
 			}
@@ -67,6 +67,10 @@ namespace Stubs
 					if (name == "wipe")
 					{
 						progress.Remove(platform + "/" + userid);
+					}
+					if (name == "save" && fields.TryGetValue("data", out save))
+					{
+						progress[platform + "/" + userid] = save;
 					}
 					progress.TryGetValue(platform + "/" + userid, out save);
 				}
