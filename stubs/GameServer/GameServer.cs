@@ -1,7 +1,9 @@
 // Stand-in for the game's server, which TableMgr asks at NativePluginSettings.BaseUrl: "load" gives
 // the saved progress of a player (form fields platform and userid) with the server's time, "save"
-// keeps it (field data) and "wipe" forgets it, "time" gives the time alone. An HttpStandIn; it
-// keeps the progress it was given per player and its clock, and answers from them.
+// keeps it (field data) and "wipe" forgets it, "time" gives the time alone; "content" gives the
+// content file of the field name, blank as the art is not here, or 404 for a name it was not
+// given. An HttpStandIn; it keeps the progress it was given per player and its clock, and answers
+// from them.
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -11,6 +13,7 @@ namespace Stubs
 	public sealed class GameServer : HttpStandIn
 	{
 		private readonly Dictionary<string, string> progress = new Dictionary<string, string>();
+		private readonly HashSet<string> content = new HashSet<string>();
 		private long? time;
 
 		/// <summary>
@@ -42,9 +45,27 @@ namespace Stubs
 			}
 		}
 
+		/// <summary>
+		/// Serves a content file of that name from now on.
+		/// </summary>
+		public void PutContent(string name)
+		{
+			lock (content)
+			{
+				content.Add(name);
+			}
+		}
+
 		protected override string Handle(string method, string host, string path, List<KeyValuePair<string, string>> form)
 		{
 			var name = path.Substring(path.LastIndexOf('/') + 1);
+			if (method == "POST" && name == "content")
+			{
+				lock (content)
+				{
+					return form.Exists(field => field.Key == "name" && content.Contains(field.Value)) ? "" : null;
+				}
+			}
 			if (method != "POST" || (name != "load" && name != "time" && name != "wipe" && name != "save"))
 			{
 				return null;
