@@ -29,8 +29,9 @@ public static class Utilites
         }
         sv.movement = vertical ? UIScrollView.Movement.Vertical : UIScrollView.Movement.Horizontal;
         wrap.cullContent = cullContent;
-        // Equal ends would mean no limit, so the end past which the indices never go (0 up a
-        // vertical list, 0 left of a horizontal one) is set a step out: one entry shows once too.
+        // Equal ends would mean no limit. The indices never pass 0 on the start's side (above 0
+        // in a vertical list, below it in a horizontal one), so that end is set a step out and a
+        // single entry is a limit too.
         wrap.minIndex = vertical ? 1 - dataCount : -1;
         wrap.maxIndex = vertical ? 1 : dataCount - 1;
         wrap.onInitializeItem = onInit;
