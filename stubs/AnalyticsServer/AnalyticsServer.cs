@@ -52,7 +52,7 @@ namespace Stubs
 			}
 		}
 
-		private AnalyticsServer() : base("{\"status\":false,\"message\":\"not found\"}")
+		private AnalyticsServer()
 		{
 		}
 

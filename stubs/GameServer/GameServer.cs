@@ -25,7 +25,7 @@ namespace Stubs
 			set { time = value; }
 		}
 
-		private GameServer() : base("")
+		private GameServer()
 		{
 		}
 
