@@ -244,7 +244,7 @@ namespace Game.Tests
 			Assert.False(Main.IsFrontBackPlaneEnabled());
 			GameObject old = WindowsMgr.location;
 			GameObject next = WindowsMgr.ShowLocation<PantheonLoc>(true);
-			while (WindowsMgr.location == old)
+			for (int i = 0; i < 30 && WindowsMgr.location == old; i++)
 			{
 				Assert.True(old.activeInHierarchy && !next.activeSelf);
 				Host.Frame();
