@@ -1,6 +1,8 @@
 // Stand-in for the engine's GameObject (UnityEngine): a node of the scene with its components.
 // Objects under a placeholder (Host.Placeholder) stand for art that is not here: asked for a
-// component they lack, they give it, and messages nothing on them receives are ignored.
+// component they lack, they give it, and messages nothing on them receives are ignored. A copy of
+// a blank prefab (a location, a window, an effect) gives only the engine's and libraries'
+// components itself; the game's scripts on it are only those the game put there.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -132,13 +134,13 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Under a placeholder, a component the art would carry is added when asked for; so is it on a
-		/// copy of a blank prefab placed under a parent.
+		/// Under a placeholder, a component the art would carry is added when asked for; on a copy of
+		/// a blank prefab placed under a parent, only one of the engine's or libraries'.
 		/// </summary>
 		public Component GetComponent(Type type)
 		{
 			var found = components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
-			if (found == null && (!placeholder || transform.parent != null) && IsBlank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+			if (found == null && (!placeholder || transform.parent != null && type.Assembly == typeof(GameObject).Assembly) && IsBlank && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
 			{
 				found = AddComponent(type);
 			}

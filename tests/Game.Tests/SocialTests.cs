@@ -209,15 +209,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void WithNoFurtherProgressTheWindowClosesAndInThePantheonTheServerTimeIsTaken()
+		public void WithLessProgressOnTheServerTheWindowClosesAndOnlyInThePantheonTheServerTimeIsTaken()
 		{
-			server.Put("FB", "fb1", Save(0, 0));
+			server.Put("FB", "fb1", Save(0, 1));
 			FB.SignedInUser = "fb1";
+			TableMgr.instance.levelarr.Add(new LevelData { stage = 0, level = 3, eventid = -1 });
+			WindowsMgr.ShowLocation<GameLocation>(false);
 			GameObject go = Open();
 			go.SendMessage("PressLoginFB");
 			Host.Run(0.5f);
 			Assert.Null(WindowsMgr.window);
-			Assert.Equal("Comix01", WindowsMgr.location.name);
+			Assert.Equal(3, TableMgr.GetLastLevel());
+			Assert.Null(WindowsMgr.location.GetComponent<PantheonLoc>());
+			Assert.DoesNotContain("PantheonDecore", Host.Dump());
+			Assert.DoesNotContain("server time", Log);
 
 			server.Time = 1700000000;
 			WindowsMgr.ShowLocation<PantheonLoc>(false);
