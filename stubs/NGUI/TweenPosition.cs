@@ -27,12 +27,7 @@ public class TweenPosition : UITweener
 		var comp = Begin<TweenPosition>(go, duration);
 		comp.from = comp.value;
 		comp.to = pos;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		return EndIfInstant(comp);
 	}
 
 	public static TweenPosition Begin(GameObject go, float duration, float delay)

@@ -26,11 +26,6 @@ public class TweenScale : UITweener
 		TweenScale comp = Begin<TweenScale>(go, duration);
 		comp.from = comp.value;
 		comp.to = scale;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
+		return EndIfInstant(comp);
 	}
 }

@@ -59,6 +59,19 @@ public abstract class UITweener : MonoBehaviour
 		return comp;
 	}
 
+	/// <summary>
+	/// With no duration the tween is set to its end at once and stops.
+	/// </summary>
+	protected static T EndIfInstant<T>(T comp) where T : UITweener
+	{
+		if (comp.duration <= 0f)
+		{
+			comp.Sample(1f, true);
+			comp.enabled = false;
+		}
+		return comp;
+	}
+
 	protected abstract void OnUpdate(float factor, bool isFinished);
 
 	public void Sample(float factor, bool isFinished)
