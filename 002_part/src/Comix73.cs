@@ -157,7 +157,7 @@ public class Comix73 : BaseComix
             
         yield return new WaitForSeconds(beforeNextCadr);
         pers2.transform.MoveAlphaVertex(1f, 0f, duration);
-        pers2hands.transform.MoveAlphaVertex(1f, 0f, duration);
+        pers2hands.transform.MoveAlphaVertex(0f, duration);
 
         portalEnabledFX.SendMessage("StartEmit1", 1E+09f);
         yield return new WaitForSeconds(beforeNextCadr);

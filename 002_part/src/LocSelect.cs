@@ -458,7 +458,7 @@ public class LocSelect : BaseWindow
 		this.bodytr.FindChild("GridAch").gameObject.SetActive(this.achievenabled);
 		this.bodytr.FindChild("Amulets").gameObject.SetActive(false);
 		this.bodytr.FindChild("Pers").gameObject.SetActive(false);
-		this.bodytr.FindChild("Console").gameObject.SetActive(!this.achievenabled);
+		this.bodytr.FindChild("Console").gameObject.SetActive(false);
 		this.bodytr.FindChild("GridComix").gameObject.SetActive(!this.achievenabled);
 		this.bodytr.FindChild("GridLocations").gameObject.SetActive(!this.achievenabled);
 		this.bodytr.FindChild("GridEvents").gameObject.SetActive(!this.achievenabled);

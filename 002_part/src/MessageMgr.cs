@@ -199,7 +199,7 @@ public class MessageMgr
 
     public static void CallMessageByName(string goName, string msgName, System.Object obj = null) 
     {
-        EventObj eventObj = instance._eventList.Find(el => { return el.go.name == goName; });
+        EventObj eventObj = instance._eventList.Find(el => { return el.go != null && el.go.name == goName; });
         if (eventObj != null) 
         {
             CallMessage(eventObj.go, msgName, obj);

@@ -13,6 +13,7 @@ public class PantheonGarbageBase : MonoBehaviour
     List<Transform> alphalist;
     List<Transform> vectorlist;
     List<ParticleSystem> pslist;
+    Coroutine hidecor;
 
     protected virtual void Awake()
     {
@@ -30,7 +31,12 @@ public class PantheonGarbageBase : MonoBehaviour
     public virtual void Show()
     {
         Debug.LogFormat("Garbage Show name={0} alphalist={1}, vectorlist={2}", name, alphalist.Count, vectorlist.Count);
-        // Activated first so that a group left inactive by Hide becomes visible again.
+        // A pending deactivation from Hide is cancelled, then the group is activated so that a
+        // group left inactive by Hide becomes visible again.
+        if (hidecor != null)
+        {
+            StopCoroutine(hidecor);
+        }
         gameObject.SetActive(true);
         for (int i = 0; i < alphalist.Count; i++)
         {
@@ -77,7 +83,7 @@ public class PantheonGarbageBase : MonoBehaviour
         // zero.
         if (disable)
         {
-            this.WaitCor(tmhide, () =>
+            hidecor = this.WaitCor(tmhide, () =>
             {
                 gameObject.SetActive(false);
             });

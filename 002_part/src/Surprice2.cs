@@ -215,6 +215,7 @@ public class Surprice2 : BaseWindow
     /// </summary>
     void BuyChest1()
     {
+        if (!canOpenChest) return;
         var pd = TableMgr.instance.player;
         int price = GetPrice1();
         if (pd.money >= price)
@@ -1020,7 +1021,7 @@ public class Surprice2 : BaseWindow
 
             curnum++;
         }
-        if (persInfo != null)
+        if (persInfo != null && curnum < poslist.Count)
         {
             int cur = curnum;
             var go = NGUITools.AddChild(itparent, itmodel);

@@ -29,9 +29,9 @@ public class WinStreak : BaseWindow
 
         wnum = TableMgr.instance.player.winstreakcount;
         wlist = TableMgr.instance.winstreakarr.FindAll((el) => { return (int)el.number > 0; });
-        // findex is searched in the whole table, not in wlist. It is -1 when no entry matches
-        // wnum, and ScrollWrapHorizontal then returns early because -1 is below 3.
-        int findex = TableMgr.instance.winstreakarr.FindIndex((el) => { return (int)el.number == wnum; });
+        // findex is the position in wlist. It is -1 when no entry matches wnum, and
+        // ScrollWrapHorizontal then returns early because -1 is below 3.
+        int findex = wlist.FindIndex((el) => { return (int)el.number == wnum; });
         winlabelstr = Localization.Get("reward");
 
         labelDesc = bodytr.FindChild("State1/Label2").GetComponent<UILabel>();
@@ -97,6 +97,8 @@ public class WinStreak : BaseWindow
         if (rp == null)
         {
             Debug.Log("rp is null index=" + index + " wnum=" + wnum + " wlist[index].number =" + wlist[index].number);
+            btn.onClick.Clear();
+            return;
         }
 
         tr.FindChild("Texture").GetComponent<LoadTextureFromSA>().SetPath(rp.GetSAPath());

@@ -1,12 +1,31 @@
 // Stand-in for the engine's Object (UnityEngine): a named object that can be destroyed; a destroyed
-// object compares equal to null, as in the engine.
+// object compares equal to null and its name can't be read, as in the engine.
 namespace UnityEngine
 {
+	public class MissingReferenceException : System.Exception
+	{
+		public MissingReferenceException(string message) : base(message)
+		{
+		}
+	}
+
 	public class Object
 	{
 		internal bool destroyed;
+		string objectName;
 
-		public virtual string name { get; set; }
+		public virtual string name
+		{
+			get
+			{
+				if (destroyed)
+				{
+					throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
+				}
+				return objectName;
+			}
+			set { objectName = value; }
+		}
 
 		/// <summary>
 		/// The object goes at the end of the frame; a component goes from its game object.

@@ -115,6 +115,20 @@ namespace Game.Tests
 		[Theory]
 		[InlineData("Gotcha")]
 		[InlineData("Surprice2")]
+		public void ABuyWhileAChestOpensIsNotCharged(string name)
+		{
+			Open(name);
+			TableMgr.instance.player.money = 200;
+			Tap("NeedOpen/Chest1/ButtonBuy");
+			Host.Run(0.3f);
+			Tap("NeedOpen/Chest1/ButtonBuy");
+			Assert.Equal(100, TableMgr.instance.player.money);
+			Assert.Equal(1, TableMgr.instance.player.countopengotcha1);
+		}
+
+		[Theory]
+		[InlineData("Gotcha")]
+		[InlineData("Surprice2")]
 		public void TheVideoOpensTheFreeChestAndLocksTheWindowMeanwhile(string name)
 		{
 			Open(name, RuntimePlatform.Android);

@@ -73,6 +73,31 @@ namespace Game.Tests
 			Assert.DoesNotContain("Exception", Log);
 		}
 
+		class Emitter : MonoBehaviour
+		{
+			public int emits;
+
+			void StartEmit1(float time)
+			{
+				emits++;
+			}
+		}
+
+		[Theory]
+		[InlineData("Comix40", "pers3/PersAppeared2")]
+		[InlineData("Comix43", "pers2/PersAppeared")]
+		[InlineData("Comix82", "pers2/PersAppeared")]
+		public void EachPersAppearsWithItsOwnEffect(string name, string pers2Effect)
+		{
+			StartGame();
+			GameObject comix = WindowsMgr.ShowLocation(name, false);
+			Host.Frame();
+			var effects = new[] { "pers1/PersAppeared", pers2Effect }
+				.Select(fx => comix.transform.Find("ComixBody/" + fx).gameObject.AddComponent<Emitter>()).ToArray();
+			PlayScene();
+			Assert.All(effects, fx => Assert.NotEqual(0, fx.emits));
+		}
+
 		[Fact]
 		public void ASoundWithNoFileIsPlayedBlank()
 		{

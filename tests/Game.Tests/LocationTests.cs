@@ -278,6 +278,13 @@ namespace Game.Tests
 			Assert.Equal(0f, cave.alpha);
 			Host.Frame();
 			Assert.False(point.gameObject.activeSelf);
+
+			garbage.Show();
+			garbage.Hide(true);
+			Host.Run(0.5f);
+			garbage.Show();
+			Host.Run(0.6f);
+			Assert.True(point.gameObject.activeSelf);
 		}
 
 		[Fact]

@@ -60,6 +60,12 @@ namespace Game.Tests
 			MessageMgr.RemoveListener(a.gameObject);
 			MessageMgr.CallMessage("Value", 3);
 			Assert.Equal(4, a.got.Count);
+
+			var c = Listener("c");
+			Object.Destroy(b.gameObject);
+			Host.Frame();
+			MessageMgr.CallMessageByName("c", "Value", 4);
+			Assert.Equal("Value 4", c.got[c.got.Count - 1]);
 		}
 
 		[Fact]
