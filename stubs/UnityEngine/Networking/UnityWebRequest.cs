@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-	public class UnityWebRequest
+	public class UnityWebRequest : IDisposable
 	{
 		private string method;
 		private byte[] uploadData;
@@ -50,6 +50,13 @@ namespace UnityEngine.Networking
 		{
 			var proxy = Environment.GetEnvironmentVariable("HTTP_PROXY");
 			return new AsyncOperation { task = Task.Run(() => Run(proxy)) };
+		}
+
+		/// <summary>
+		/// Nothing is held past the answer here, so there is nothing to release.
+		/// </summary>
+		public void Dispose()
+		{
 		}
 
 		/// <summary>

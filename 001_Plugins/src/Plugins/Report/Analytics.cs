@@ -222,6 +222,7 @@ namespace Plugins.Report
                     onComplete(new Result(false, "error: " + request.responseCode));
                 }
             }
+            request.Dispose();
         }
 
         private static string GetTimestamp()
