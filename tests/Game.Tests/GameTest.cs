@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 namespace Game.Tests
@@ -16,6 +17,8 @@ namespace Game.Tests
 		{
 			Host.Reset();
 			Application.platform = RuntimePlatform.LinuxPlayer;
+			// the bridge keeps the plugin of the platform it first met; each test picks its own
+			typeof(Plugins.NativePlugin.UnityBridge).GetField("_plugin", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			Application.systemLanguage = SystemLanguage.English;
 			Screen.width = 1080;
