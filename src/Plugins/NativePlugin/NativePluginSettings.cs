@@ -45,7 +45,7 @@ namespace Plugins.NativePlugin
 				// Loads the asset by name from a Resources folder on first use.
 				if( _instance == null )
 				{
-					_instance = Resources.Load<NativePluginSettings>( SettingsAssetName ) as NativePluginSettings;
+					_instance = Resources.Load<NativePluginSettings>( SettingsAssetName );
 					// Falls back to an in-memory instance with default values when no asset
 					// exists. Values set on it are not saved.
 					if( _instance == null )
