@@ -249,8 +249,7 @@ public class ConnectFB : BaseWindow {
     }
     /*===============================================================*/
     int GetPrice(){
-        int price = TableMgr.GetConst("loginfb");
-        return price;
+        return TableMgr.GetConst("loginfb");
     }
 
     /*===============================================================*/
