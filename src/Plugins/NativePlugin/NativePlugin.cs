@@ -229,7 +229,7 @@ namespace Plugins.NativePlugin
         public abstract void IncrementAchievementGameService(string achievementId, int stepId);
         public abstract void ShowAchievementsUIGameService();
 
-        public abstract void SubmitScoreGameService(string achievementId, long score);
+        public abstract void SubmitScoreGameService(string leaderboardId, long score);
 
         public abstract void ShowLeaderboardUIGameService(string leaderboardId);
 
