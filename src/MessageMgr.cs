@@ -271,9 +271,8 @@ public class MessageMgr
     {
         if (_eventList == null)
                 return;
-        int len = _eventList.Count;
         // Walks backwards so RemoveAt does not shift entries not yet visited.
-        for (int i = len - 1; i >= 0; i--)
+        for (int i = _eventList.Count - 1; i >= 0; i--)
         {
             if (_eventList[i].go == null)
             {
