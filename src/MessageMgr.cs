@@ -248,17 +248,17 @@ public class MessageMgr
     {
         if (messageQueue.Count > 0)
         {
-            QueueObj obj = new QueueObj(messageQueue[0].go,messageQueue[0].msg);
+            QueueObj queued = new QueueObj(messageQueue[0].go,messageQueue[0].msg);
             // Removed before sending so the recursive call does not send it again.
             messageQueue.RemoveAt(0);
 
-            if (obj.go != null)
+            if (queued.go != null)
             {
-                CallMessage(obj.go, obj.msg);
+                CallMessage(queued.go, queued.msg);
             }
             else 
             {
-                CallMessage(obj.msg);
+                CallMessage(queued.msg);
             }
            
         }
