@@ -295,7 +295,7 @@ public class DailyBonus : BaseWindow {
                 Debug.Log("path is null!!!!");
 
             if (count <= 1){
-                label.gameObject.gameObject.SetActive(false);
+                label.gameObject.SetActive(false);
             }
 
             GameObject state = bodytr.FindChild("State1/Prize/Check").gameObject;

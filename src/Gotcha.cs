@@ -333,9 +333,9 @@ public class Gotcha : BaseWindow
 		List<string> pathlist = new List<string>();
 		List<RewardBonus> listbonus = info.GetRewardBonus();
 		List<RewardAmulet> listamulet = info.GetRewardAmulet();
-		int hardcount = (int)info.rewardhard;
-		int soft1count = (int)info.rewardsoft1;
-		int soft2count = (int)info.rewardsoft2;
+		int hardcount = info.rewardhard;
+		int soft1count = info.rewardsoft1;
+		int soft2count = info.rewardsoft2;
 		PersType pers = info.pers;
 		
 		for ( int i=0; i<listbonus.Count; i++ ) {
@@ -393,9 +393,9 @@ public class Gotcha : BaseWindow
 		//	 получаем список наград
 		List<RewardBonus> listbonus = info.GetRewardBonus();
 		List<RewardAmulet> listamulet = info.GetRewardAmulet();
-		int hardcount = (int)info.rewardhard;
-		int soft1count = (int)info.rewardsoft1;
-		int soft2count = (int)info.rewardsoft2;
+		int hardcount = info.rewardhard;
+		int soft1count = info.rewardsoft1;
+		int soft2count = info.rewardsoft2;
 		PersType pers = info.pers;
 		
 		// There is one slot per bonus, one per amulet and one per non-zero currency. A pers adds

@@ -403,9 +403,9 @@ public class Surprice2 : BaseWindow
         List<string> pathlist = new List<string>();
         List<RewardBonus> listbonus = info.GetRewardBonus();
         List<RewardAmulet> listamulet = info.GetRewardAmulet();
-        int hardcount = (int)info.rewardhard;
-        int soft1count = (int)info.rewardsoft1;
-        int soft2count = (int)info.rewardsoft2;
+        int hardcount = info.rewardhard;
+        int soft1count = info.rewardsoft1;
+        int soft2count = info.rewardsoft2;
         PersType pers = info.pers;
         for (int n = 0; n < listbonus.Count; n++)
         {
@@ -680,9 +680,9 @@ public class Surprice2 : BaseWindow
         infolist = new List<SurpriceViewInfo>();
         List<RewardBonus> listbonus = info.GetRewardBonus();
         List<RewardAmulet> listamulet = info.GetRewardAmulet();
-        int hardcount = (int)info.rewardhard;
-        int soft1count = (int)info.rewardsoft1;
-        int soft2count = (int)info.rewardsoft2;
+        int hardcount = info.rewardhard;
+        int soft1count = info.rewardsoft1;
+        int soft2count = info.rewardsoft2;
         PersType pers = info.pers;
 
         int itemcount = 0;
@@ -808,9 +808,9 @@ public class Surprice2 : BaseWindow
         TweenAlpha.Begin(an.gameObject, 0.35f, 0);
         List<RewardBonus> listbonus = info.GetRewardBonus();
         List<RewardAmulet> listamulet = info.GetRewardAmulet();
-        int hardcount = (int)info.rewardhard;
-        int soft1count = (int)info.rewardsoft1;
-        int soft2count = (int)info.rewardsoft2;
+        int hardcount = info.rewardhard;
+        int soft1count = info.rewardsoft1;
+        int soft2count = info.rewardsoft2;
         PersType pers = info.pers;
         int itemcount = 0;
         itemcount += listbonus.Count;

@@ -28,10 +28,10 @@ public class WinStreak : BaseWindow
         actcolorbottom = NGUIText.ParseColor("2D9E00FF");
 
         wnum = TableMgr.instance.player.winstreakcount;
-        wlist = TableMgr.instance.winstreakarr.FindAll((el) => { return (int)el.number > 0; });
+        wlist = TableMgr.instance.winstreakarr.FindAll((el) => { return el.number > 0; });
         // findex is the position in wlist. It is -1 when no entry matches wnum, and
         // ScrollWrapHorizontal then returns early because -1 is below 3.
-        int findex = wlist.FindIndex((el) => { return (int)el.number == wnum; });
+        int findex = wlist.FindIndex((el) => { return el.number == wnum; });
         winlabelstr = Localization.Get("reward");
 
         labelDesc = bodytr.FindChild("State1/Label2").GetComponent<UILabel>();
@@ -79,11 +79,11 @@ public class WinStreak : BaseWindow
         // -7 with 5 entries gives 2.
         int index = Mathf.Abs(realIndex) % wlist.Count;
 
-        RewardPlayer rp = TableMgr.GetWinStreakReward((int)wlist[index].number);
+        RewardPlayer rp = TableMgr.GetWinStreakReward(wlist[index].number);
         // A passed step that has a recorded reward shows that reward in place of the table reward.
-        if((int)wlist[index].number < wnum && TableMgr.IsWinStreakGotRewardExists((int)wlist[index].number))
+        if(wlist[index].number < wnum && TableMgr.IsWinStreakGotRewardExists(wlist[index].number))
         {
-            rp = TableMgr.GetWinStreakGotReward((int)wlist[index].number);
+            rp = TableMgr.GetWinStreakGotReward(wlist[index].number);
         }
 
         Transform tr = go.transform;
@@ -116,7 +116,7 @@ public class WinStreak : BaseWindow
         }
 
         GameObject check = tr.FindChild("Check").gameObject;
-        NGUITools.SetActive(check, (int)wlist[index].number < wnum);
+        NGUITools.SetActive(check, wlist[index].number < wnum);
 
         var bordergradient = tr.FindChild("border1").GetComponent<UISprite>();
 
@@ -135,17 +135,17 @@ public class WinStreak : BaseWindow
         }
 
         // Past steps are blue, the current step is green and future steps are orange.
-        if ((int)wlist[index].number < wnum)
+        if (wlist[index].number < wnum)
         {
             bordergradient.gradientTop = new Color(0.0f, 161.0f / 255, 1.0f);
             bordergradient.gradientBottom = new Color(0.0f, 100.0f / 255, 159.0f / 255);
         }
-        else if ((int)wlist[index].number == wnum)
+        else if (wlist[index].number == wnum)
         {
             bordergradient.gradientTop = actcolortop;
             bordergradient.gradientBottom = actcolorbottom;
         }
-        else if ((int)wlist[index].number > wnum)
+        else if (wlist[index].number > wnum)
         {
             bordergradient.gradientTop = new Color(1.0f, 147.0f / 255, 14.0f / 255);
             bordergradient.gradientBottom = new Color(1.0f, 109.0f / 255, 0.0f / 255);
