@@ -380,8 +380,7 @@ public class DailyBonus : BaseWindow {
             return;
         }
 
-        bool Inet = Service.Inet();
-        if (Inet) {
+        if (Service.Inet()) {
             // In the editor the reward is simulated by calling the close handler directly.
             if (Application.isEditor) {
                 showreward = true;

@@ -110,8 +110,7 @@ public class Gotcha : BaseWindow
 		if (showReward || Service.IsWebApp)
 			return;
 		
-		bool inet = Service.Inet();
-		if ( inet ) {
+		if ( Service.Inet() ) {
 		    // In the editor no video is played and the chest opens directly.
 		    if (Application.isEditor)
             {

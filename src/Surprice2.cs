@@ -189,8 +189,7 @@ public class Surprice2 : BaseWindow
         // Ignored while a granted reward is still pending, and on web, where the chest is bought
         // instead.
         if (showreward || Service.IsWebApp) return;
-        bool inet = Service.Inet();
-        if (inet)
+        if (Service.Inet())
         {
             // In the editor the ad is skipped and the chest opens directly.
             if (Application.isEditor)
@@ -1112,8 +1111,7 @@ public class Surprice2 : BaseWindow
         {
             var pi = TableMgr.instance.persarr.Find((el) => el.pers == pers);
             var pdarr = TableMgr.GetPersData(pers);
-            var ismax = pdarr.ismaxlevel;
-            if (!ismax)
+            if (!pdarr.ismaxlevel)
             {
                 persinfo = pi;
             }
