@@ -437,7 +437,7 @@ public class Gotcha : BaseWindow
 			tmFirstStart+=0.25f;
 			
 			CommonExtensions.WaitCor(this, tmFirstStart, delegate() {
-				TweenScale.Begin(findgo, 0.15f, new Vector3(1f, 1f, 1f));
+				TweenScale.Begin(findgo, 0.15f, Vector3.one);
 			});
 			tmFirstStart+=0.25f;
 				

@@ -573,7 +573,7 @@ public class Surprice2 : BaseWindow
             wait += 0.25f;
             this.WaitCor(wait, () =>
             {
-                TweenScale.Begin(conggo, 0.15f, new Vector3(1.0f, 1.0f, 1f));
+                TweenScale.Begin(conggo, 0.15f, Vector3.one);
             });
             wait += 0.25f;
             this.WaitCor(wait, () =>
@@ -846,7 +846,7 @@ public class Surprice2 : BaseWindow
             wait += 0.25f;
             this.WaitCor(wait, () =>
             {
-                TweenScale.Begin(go, 0.15f, new Vector3(1.0f, 1.0f, 1f));
+                TweenScale.Begin(go, 0.15f, Vector3.one);
             });
             wait += 0.25f;
             this.WaitCor(wait, () =>
