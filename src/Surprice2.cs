@@ -1110,8 +1110,8 @@ public class Surprice2 : BaseWindow
         if (pers != PersType.none)
         {
             var pi = TableMgr.instance.persarr.Find((el) => el.pers == pers);
-            var pdarr = TableMgr.GetPersData(pers);
-            if (!pdarr.ismaxlevel)
+            var persdata = TableMgr.GetPersData(pers);
+            if (!persdata.ismaxlevel)
             {
                 persinfo = pi;
             }

@@ -168,11 +168,11 @@ public class WinStreak : BaseWindow
 
         int realsizeitem = wrap.itemSize;
 
-        // Worked example: x 0, itemSize 150, scrollNum 5, softness 4 gives ryx 0 and xmove -750 -
+        // Worked example: x 0, itemSize 150, scrollNum 5, softness 4 gives remainder 0 and xmove -750 -
         // 0 + 4 = -746.
-        int ryx = Mathf.RoundToInt(scroll.transform.localPosition.x) % Mathf.RoundToInt(realsizeitem);
+        int remainder = Mathf.RoundToInt(scroll.transform.localPosition.x) % Mathf.RoundToInt(realsizeitem);
         float windowsclipsoft = scroll.GetComponent<UIPanel>().clipSoftness.x;
-        float xmove = -scrollNum * realsizeitem - ryx + windowsclipsoft;
+        float xmove = -scrollNum * realsizeitem - remainder + windowsclipsoft;
 
         if (scroll.transform.localPosition.x + xmove > 0)
         {
