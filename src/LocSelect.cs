@@ -25,7 +25,7 @@ public class LocSelect : BaseWindow
 		// The first avatar is found by an id equal to selpersid, while next and prev index persarr
 		// by position.
 		this.avatar.SetPers(TableMgr.instance.persarr.Find((PersInfo el) => {
-			return (int)el.id == this.selpersid;
+			return el.id == this.selpersid;
 		}));
 		// Index of the set of page buttons that holds the current stage. Each set spans location
 		// buttons times page buttons stages. With 10 location and 5 page buttons, selstage 73
@@ -282,7 +282,7 @@ public class LocSelect : BaseWindow
 				// Event ids are one-based like the labels. Only ids listed in eventunlockedinfo
 				// react.
 				int locnum = this.selpage*grid.childCount+(page+1);
-				if(TableMgr.instance.eventunlockedinfo.Exists((EventUnlockedInfo el) => { return (int)el.id == locnum;}))
+				if(TableMgr.instance.eventunlockedinfo.Exists((EventUnlockedInfo el) => { return el.id == locnum;}))
 				{
 					Debug.Log("set stage="+locnum);
 					// This is set before the active event is checked, so player.eventid changes

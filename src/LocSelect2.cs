@@ -125,7 +125,7 @@ public class LocSelect2 : BaseWindow {
         eventindexlist = new List<int>();
         for (int i = 0; i < TableMgr.instance.eventunlockedinfo.Count; i++) {
             // These entries are event ids, not positions, and the grid action looks them up by id.
-            eventindexlist.Add((int)TableMgr.instance.eventunlockedinfo[i].id);
+            eventindexlist.Add(TableMgr.instance.eventunlockedinfo[i].id);
         }
 
         achivindexlist = new List<int>();
@@ -142,7 +142,7 @@ public class LocSelect2 : BaseWindow {
 
         //pers
         avatar = bodytr.Find("Group2/Pers/Avatar").GetComponent<AvatarPers>();
-        avatar.SetPers(TableMgr.instance.persarr.Find(el=>(int)el.id==selpersnum), false);
+        avatar.SetPers(TableMgr.instance.persarr.Find(el=>el.id==selpersnum), false);
 
         //amulets
         amuletMainGrid = bodytr.Find("Group3").GetComponent<GridIndex>();
@@ -289,7 +289,7 @@ public class LocSelect2 : BaseWindow {
                 break;
             case ComixGridType.gameevnt:
                 // val is an event id, so only ids present in eventunlockedinfo are accepted.
-                if (TableMgr.instance.eventunlockedinfo.Exists(el=>(int)el.id==val)) {
+                if (TableMgr.instance.eventunlockedinfo.Exists(el=>el.id==val)) {
                     // The player's event id is set even when no active event with a positive id is
                     // found below.
                     TableMgr.instance.player.eventid = val;
