@@ -234,10 +234,8 @@ public class LocSelect : BaseWindow
 
 	private void InitAchievementGrid()
 	{
-		UIScrollView uiscrollview;
-		uiscrollview = this.bodytr.FindChild("GridAch/Scroll View").GetComponent<UIScrollView>();
 		// Nine item widgets are reused for the whole achievement list.
-		Utilites.InitWrapContent(uiscrollview, 9, this.achivlist, OnInitializeAchivItem, UIWidget.Pivot.Top, true, true, true);
+		Utilites.InitWrapContent(this.bodytr.FindChild("GridAch/Scroll View").GetComponent<UIScrollView>(), 9, this.achivlist, OnInitializeAchivItem, UIWidget.Pivot.Top, true, true, true);
 	}
 	/// <summary>
 	/// realIndex can be negative while the wrap content scrolls; Abs and modulo fold it onto the
@@ -360,8 +358,7 @@ public class LocSelect : BaseWindow
 	private int GetPageNum(int gridnum)
 	{
 		// One-based page number: pagelist 2 with 5 buttons and gridnum 0 gives 11.
-		int num = this.pagelist*this.gridpagestr.childCount+(gridnum+1);
-		return num;
+		return this.pagelist*this.gridpagestr.childCount+(gridnum+1);
 	}
 
 	private void SetDefault()
@@ -576,8 +573,7 @@ public class LocSelect : BaseWindow
 	private void SetAmuletInfo()
 	{
 		AmuletInfo info = this.infolist[this.selamuletnum];
-		string path = Utilites.GetAmuletPath(info.type);
-		this.amuletload.SetPath(path, null);
+		this.amuletload.SetPath(Utilites.GetAmuletPath(info.type), null);
 		this.bodytr.FindChild("Amulets/LabelDescr").GetComponent<UILabel>().text = info.GetDesc();
 		this.bodytr.FindChild("Amulets/LabelName").GetComponent<UILabel>().text = string.Format("Name: {0}", info.type.ToString());
 		int amount = 0;

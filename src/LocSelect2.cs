@@ -824,8 +824,7 @@ public class LocSelect2 : BaseWindow {
     }
 
     void EnablePantheonBtn(bool enable) {
-        var btn = bodytr.Find("Group3/Amulets/ButtonPantheon").gameObject;
-        btn.SetActive(enable);
+        bodytr.Find("Group3/Amulets/ButtonPantheon").gameObject.SetActive(enable);
     }
 
     void PressOpenPantheon() {

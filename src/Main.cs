@@ -273,7 +273,7 @@ public class Main : MonoBehaviour
 			// The disable branch brings it back to 0.6.
 			if(backPlane.activeInHierarchy)
 			{
-				TweenAlpha timerEndTween = TweenAlpha.Begin(backPlane, time, 0f);
+				TweenAlpha.Begin(backPlane, time, 0f);
 			}
 			frontBlacktPlane.SetActive(true);
 	        TweenAlpha tweenAlpha = TweenAlpha.Begin(frontBlacktPlane, time, 1f);
@@ -286,7 +286,7 @@ public class Main : MonoBehaviour
 	        Debug.Log("FrontBlacktPlaneEnable start disable");
 			if(backPlane.activeInHierarchy)
 			{
-				TweenAlpha timerEndTween = TweenAlpha.Begin(backPlane, time, 0.6f);
+				TweenAlpha.Begin(backPlane, time, 0.6f);
 			}
 	        TweenAlpha tweenAlpha = TweenAlpha.Begin(frontBlacktPlane, time, 0f);
 			tweenAlpha.onFinished.Clear();
