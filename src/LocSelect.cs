@@ -256,10 +256,10 @@ public class LocSelect : BaseWindow
 			PlayerAchievData data = new PlayerAchievData();
 			data.stage = info.stage;
 			data.achiev = info.achiev;
-			GameObject prefab = WindowsMgr.CreateWindowGO<GotAchievement>();
-			GotAchievement gotachiv = prefab.GetComponent<GotAchievement>();
+			GameObject window = WindowsMgr.CreateWindowGO<GotAchievement>();
+			GotAchievement gotachiv = window.GetComponent<GotAchievement>();
 			gotachiv.achiev = data;
-			WindowsMgr.ActiveWindow(prefab, true, false);
+			WindowsMgr.ActiveWindow(window, true, false);
 			CloseWindow();
 		}));
 	}

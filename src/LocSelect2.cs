@@ -319,10 +319,10 @@ public class LocSelect2 : BaseWindow {
                 pl.stage = ainfo.stage;
                 pl.achiev = ainfo.achiev;
 
-                var go1 = WindowsMgr.CreateWindowGO<GotAchievement>();
-                var ach = go1.GetComponent<GotAchievement>();
+                var window = WindowsMgr.CreateWindowGO<GotAchievement>();
+                var ach = window.GetComponent<GotAchievement>();
                 ach.achiev = pl;
-                WindowsMgr.ActiveWindow(go1,true);
+                WindowsMgr.ActiveWindow(window,true);
                 CloseWindow();
                 break;
         }
@@ -700,8 +700,8 @@ public class LocSelect2 : BaseWindow {
     void OnInitializeLogItem(GameObject go, int wrapIndex, int realIndex) {
         // The wrap content can pass negative or out-of-range indices. Taking the absolute value
         // and then the remainder folds them into the log: -7 with 5 entries gives 2.
-        int realindex = Mathf.Abs(realIndex) % TableMgr.instance.loglist.Count;
-        var el = TableMgr.instance.loglist[realindex];
+        int viewindex = Mathf.Abs(realIndex) % TableMgr.instance.loglist.Count;
+        var el = TableMgr.instance.loglist[viewindex];
         go.transform.FindChild("Label").GetComponent<UILabel>().text = el.condition;
     }
 
@@ -713,27 +713,27 @@ public class LocSelect2 : BaseWindow {
             // This is the remainder of the current y over the row height, subtracted so the target
             // lands on a row boundary. y=130 with 40-pixel rows gives 10.
             int fixedOffset = Mathf.RoundToInt(scroll.transform.localPosition.y) % Mathf.RoundToInt(itemSize);
-            float minPos = scroll.GetComponent<UIPanel>().clipSoftness.y;
+            float softness = scroll.GetComponent<UIPanel>().clipSoftness.y;
 
             // For example, row 15 with 40-pixel rows, an offset of 10 and a clip softness of 4
             // gives -600-10+4 = -606.
-            float p = -scrollNum * itemSize - fixedOffset + minPos;
+            float move = -scrollNum * itemSize - fixedOffset + softness;
 
             // This keeps the panel from moving past its top, where the resulting y would be above
             // 0.
-            if (scroll.transform.localPosition.y + p > 0) {
-                p = -scroll.transform.localPosition.y;
+            if (scroll.transform.localPosition.y + move > 0) {
+                move = -scroll.transform.localPosition.y;
             }
 
             // This is the lowest allowed y. With 20 entries and 40-pixel rows it is (1-20)*40 =
             // -760.
-            float maxPos = (1 - count) * itemSize;
-            if (scroll.transform.localPosition.y + p < maxPos) {
-                p = maxPos - scroll.transform.localPosition.y + minPos;
+            float lowestPos = (1 - count) * itemSize;
+            if (scroll.transform.localPosition.y + move < lowestPos) {
+                move = lowestPos - scroll.transform.localPosition.y + softness;
             }
 
-            // The spring's target y is -p.
-            SpringPanel.Begin(scroll.GetComponent<UIPanel>().cachedGameObject, new Vector3(scroll.transform.localPosition.x, -p, 0), 10);
+            // The spring's target y is -move.
+            SpringPanel.Begin(scroll.GetComponent<UIPanel>().cachedGameObject, new Vector3(scroll.transform.localPosition.x, -move, 0), 10);
         }
     }
     #endregion
