@@ -32,7 +32,7 @@ public class Loc98 : GameDecore
 		FXPrefab("LocFX/Loc02",transform,0,0,0);
 
 		// A negative X scale mirrors this copy of base2.
-		GameObject base2b = GameObject.Instantiate(transform.FindChild("base2").gameObject) as GameObject;
+		GameObject base2b = GameObject.Instantiate(transform.FindChild("base2").gameObject);
 		base2b.SetActive (true);
 		base2b.name = "base2b";
 		base2b.transform.parent = transform;
@@ -42,7 +42,7 @@ public class Loc98 : GameDecore
 
 		SetParallax("portal", -35f, 105, 200,8f,1.2f);
 
-		GameObject chuchelob = GameObject.Instantiate(transform.FindChild("chuchelo").gameObject) as GameObject;
+		GameObject chuchelob = GameObject.Instantiate(transform.FindChild("chuchelo").gameObject);
 		chuchelob.SetActive (true);
 		chuchelob.name = "chuchelob";
 		chuchelob.transform.parent = transform;

@@ -171,7 +171,7 @@ public class Loc99 : GameDecore
 	/// </summary>
 	GameObject CopyOb(string copyName, GameObject original)
 	{
-		GameObject copy = GameObject.Instantiate(original) as GameObject;
+		GameObject copy = GameObject.Instantiate(original);
 		copy.SetActive (true);
 		copy.name = copyName;
 		copy.transform.parent = transform;
@@ -193,7 +193,7 @@ public class Loc99 : GameDecore
 	GameObject CreateBase3(string name,float x,float y,float z,float parD,float parX,float scaleX)
 	{
 		// Each copy gets its own Parallax component with the given depth and X correction.
-		GameObject copy = GameObject.Instantiate(transform.FindChild("base3").gameObject) as GameObject;
+		GameObject copy = GameObject.Instantiate(transform.FindChild("base3").gameObject);
 		copy.SetActive (true);
 		copy.name = name;
 		copy.transform.parent = transform;
@@ -206,7 +206,7 @@ public class Loc99 : GameDecore
 
 	void CreateBase1(string name,float x,float y,float z,float parD,float parX)
 	{
-		GameObject copy = GameObject.Instantiate(transform.FindChild("base1").gameObject) as GameObject;
+		GameObject copy = GameObject.Instantiate(transform.FindChild("base1").gameObject);
 		copy.SetActive (true);
 		copy.name = name;
 		copy.transform.parent = transform;
@@ -217,7 +217,7 @@ public class Loc99 : GameDecore
 
 	void CreateSky2(string name,float x,float y,float z,float parD,float parX)
 	{
-		GameObject copy = GameObject.Instantiate(transform.FindChild("sky2").gameObject) as GameObject;
+		GameObject copy = GameObject.Instantiate(transform.FindChild("sky2").gameObject);
 		copy.SetActive (true);
 		copy.name = name;
 		copy.transform.parent = transform;
