@@ -85,9 +85,7 @@ public class OutlineTest : MonoBehaviour {
 			} 
 		} 
 		// All points take the transform's z, so the outline is flat.
-		Vector3 end = new Vector3(keyPoints[keyPoints.Length - 1].x, keyPoints[keyPoints.Length - 1].y, transform.position.z); 
-
-		points[(keyPoints.Length - 1) * segments + keyPoints.Length - 1] = end;             // set end point 
+		points[(keyPoints.Length - 1) * segments + keyPoints.Length - 1] = new Vector3(keyPoints[keyPoints.Length - 1].x, keyPoints[keyPoints.Length - 1].y, transform.position.z);             // set end point 
 		return points; 
 	}
 }

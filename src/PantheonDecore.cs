@@ -191,8 +191,7 @@ public class PantheonDecore : LocDecoreBase
     {
         // Random.Range with int bounds excludes the upper bound, so the result is 0 to 8 for nine
         // chests.
-        int index = UnityEngine.Random.Range(0, arrgo.Length);
-        return index;//0-8
+        return UnityEngine.Random.Range(0, arrgo.Length);//0-8
     }
 
     public GameObject GetChestGo(int index)
@@ -683,10 +682,9 @@ public class PantheonDecore : LocDecoreBase
     {
         // Throws if go has no Renderer.
         var wrend = go.GetComponent<Renderer>();
-        var mat = wrend.material;
         // The queue goes on a fresh copy assigned as sharedMaterial, so other objects using the
         // original material keep their queue.
-        var mat2 = Object.Instantiate(mat);
+        var mat2 = Object.Instantiate(wrend.material);
         mat2.renderQueue = queue;
         mat2.name = "SetRenderQueue_" + queue;
         wrend.sharedMaterial = mat2;
