@@ -105,19 +105,19 @@ public class PantheonDecore : LocDecoreBase
 
         #region mount
 
-        GameObject base9 = transform.Find("mount1").gameObject;
-        var base10 = transform.Find("mount2").gameObject;
-        GameObject base11 = transform.Find("mount3").gameObject;
+        GameObject mount1 = transform.Find("mount1").gameObject;
+        var mount2 = transform.Find("mount2").gameObject;
+        GameObject mount3 = transform.Find("mount3").gameObject;
 
         // mount1 is cloned before mount2 and mount3 become its children, so the mirrored copy
         // holds only mount1's own content. mount3b is a separate mirrored copy of mount3.
-        CopyObParent("mount1b", base9, base9, -1, -803f, -0, 0);
-        base10.transform.parent = base9.transform;
-        base11.transform.parent = base9.transform;
-        CopyObParent("mount3b", base9, base11, -1, 3753f, -27f, 0);
+        CopyObParent("mount1b", mount1, mount1, -1, -803f, -0, 0);
+        mount2.transform.parent = mount1.transform;
+        mount3.transform.parent = mount1.transform;
+        CopyObParent("mount3b", mount1, mount3, -1, 3753f, -27f, 0);
 
         // One Parallax on mount1 moves it, its clone and both reparented mountains together.
-        SetParallaxY(base9, -60, -408f, 0f, 1000, 0, 0, 0);
+        SetParallaxY(mount1, -60, -408f, 0f, 1000, 0, 0, 0);
         #endregion
 
         // PosGO renames each object to name_PosGO, so none of these can be found again by its
@@ -665,13 +665,13 @@ public class PantheonDecore : LocDecoreBase
         return ob;
     }
 
-    protected GameObject CopyObParent(string copyName1, GameObject goParent, GameObject original, float xs, float x, float y, float z)
+    protected GameObject CopyObParent(string copyName, GameObject goParent, GameObject original, float xs, float x, float y, float z)
     {
         // The clone is activated, so an inactive original still yields a visible copy. xs becomes
         // local scale X, and -1 mirrors it.
         GameObject copyOb = Object.Instantiate(original);
         copyOb.SetActive(true);
-        copyOb.name = copyName1;
+        copyOb.name = copyName;
         copyOb.transform.parent = goParent.transform;
         copyOb.gameObject.transform.localPosition = new Vector3(x, y, z);
         copyOb.gameObject.transform.localScale = new Vector3(xs, 1, 1);
@@ -684,10 +684,10 @@ public class PantheonDecore : LocDecoreBase
         var wrend = go.GetComponent<Renderer>();
         // The queue goes on a fresh copy assigned as sharedMaterial, so other objects using the
         // original material keep their queue.
-        var mat2 = Object.Instantiate(wrend.material);
-        mat2.renderQueue = queue;
-        mat2.name = "SetRenderQueue_" + queue;
-        wrend.sharedMaterial = mat2;
+        var mat = Object.Instantiate(wrend.material);
+        mat.renderQueue = queue;
+        mat.name = "SetRenderQueue_" + queue;
+        wrend.sharedMaterial = mat;
     }
     #endregion
 }
