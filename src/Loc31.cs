@@ -181,11 +181,11 @@ public class Loc31 : GameDecore {
 		// The container leans 66 degrees on X and shrinks to 0.8. Each direct child is turned -66
 		// to cancel the lean, so the row lies on a slope while each copy keeps its own facing.
 		// Only children present at this point get the counter-rotation.
-		Transform ob2 = obCopy.transform;
-		ob2.localScale = new Vector3 (0.8f, 0.8f, 0.8f);
-		ob2.localEulerAngles = new Vector3 (66, 0, 0);
-		for (int i = 0; i < ob2.childCount; i++) {
-			ob2.GetChild (i).localEulerAngles = new Vector3 (-66, 0, 0);
+		Transform obCopyTr = obCopy.transform;
+		obCopyTr.localScale = new Vector3 (0.8f, 0.8f, 0.8f);
+		obCopyTr.localEulerAngles = new Vector3 (66, 0, 0);
+		for (int i = 0; i < obCopyTr.childCount; i++) {
+			obCopyTr.GetChild (i).localEulerAngles = new Vector3 (-66, 0, 0);
 		}
 
 		// Runs after every copy has been taken from grass1.

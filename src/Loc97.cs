@@ -42,11 +42,11 @@ public class Loc97 : GameDecore {
 
 
 
-		GameObject ob2 = transform.FindChild ("castle1").gameObject;
+		GameObject obCast1 = transform.FindChild ("castle1").gameObject;
 
-		GameObject obCast2 = GOParentPos ("castle2", ob2, 2106,  -58, -40);
+		GameObject obCast2 = GOParentPos ("castle2", obCast1, 2106,  -58, -40);
 
-		GOParentPos ("tree4", ob2, 1020, -132, -50);
+		GOParentPos ("tree4", obCast1, 1020, -132, -50);
 
 		SetParallaxY ("castle1", -44, 36, 52, 650, 0, 0, 0);
 
@@ -85,9 +85,9 @@ public class Loc97 : GameDecore {
 
 
 
-		GameObject ob3 = transform.FindChild ("tree1").gameObject;
-		GOParentPos ("tree2", ob3, 1142, -15, 0);
-		GOParentPos ("tree3", ob3, 3900, 32, 0);
+		GameObject obTree1 = transform.FindChild ("tree1").gameObject;
+		GOParentPos ("tree2", obTree1, 1142, -15, 0);
+		GOParentPos ("tree3", obTree1, 3900, 32, 0);
 
 
 		SetParallaxY ("tree1", -37, -2929, -21, 650, 0, 0, 0);
