@@ -46,7 +46,7 @@ public class Comix01 : BaseComix {
     AudioClip persAppearanceOut;
     AudioClip giveUp;
     AudioClip mirrorBroken;
-    AudioClip woodCrack;
+    AudioClip glassCrack;
     AudioClip crowFlying2;
     AudioClip crow1;
     #endregion
@@ -60,7 +60,7 @@ public class Comix01 : BaseComix {
         persAppearanceOut = Resources.Load("Audio/Comix/persAppearanceOut") as AudioClip;
         giveUp = Resources.Load("Audio/Comix/giveUp") as AudioClip;
         mirrorBroken = Resources.Load("Audio/Comix/mirrorBroken") as AudioClip;
-        woodCrack = Resources.Load("Audio/Comix/glassCrack") as AudioClip;
+        glassCrack = Resources.Load("Audio/Comix/glassCrack") as AudioClip;
         crowFlying2 = Resources.Load("Audio/Comix/crowFlying2") as AudioClip;
         crow1 = Resources.Load("Audio/Comix/crow1") as AudioClip;
     }
@@ -314,19 +314,19 @@ protected override IEnumerator ComixActionCor()
         // Each crack fades in over 0.1 s with gaps of 0.12, 0.1, 0.08 and 0.06 s. The fades
         // overlap and the cracking speeds up.
         mirrorCrack1.transform.MoveAlphaVertex(0f, 1f, 0.1f);
-        Sound.PlaySound(woodCrack);
+        Sound.PlaySound(glassCrack);
         yield return new WaitForSeconds(0.12f);
         mirrorCrack2.transform.MoveAlphaVertex(0f, 1f, 0.1f);
-        Sound.PlaySound(woodCrack);
+        Sound.PlaySound(glassCrack);
         yield return new WaitForSeconds(0.1f);
         mirrorCrack3.transform.MoveAlphaVertex(0f, 1f, 0.1f);
-        Sound.PlaySound(woodCrack);
+        Sound.PlaySound(glassCrack);
         yield return new WaitForSeconds(0.08f);
         mirrorCrack4.transform.MoveAlphaVertex(0f, 1f, 0.1f);
-        Sound.PlaySound(woodCrack);
+        Sound.PlaySound(glassCrack);
         yield return new WaitForSeconds(0.06f);
         mirrorCrack5.transform.MoveAlphaVertex(0f, 1f, 0.1f);
-        Sound.PlaySound(woodCrack);
+        Sound.PlaySound(glassCrack);
         yield return new WaitForSeconds(beforeNextCadr);
         mirror.transform.MoveAlpha(1f, 0f, duration);
         mirrorCrack1.transform.MoveAlphaVertex(1f, 0f, duration);
