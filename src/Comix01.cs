@@ -35,8 +35,8 @@ public class Comix01 : BaseComix {
     GameObject crowFX;
     GameObject base1SkyFX;
     GameObject base1SkyFXsky1 ;
-    GameObject base1SkyFXsky2;
     GameObject base1SkyFXrainbow;
+    GameObject base1SkyFXsky2;
     GameObject pers1elexirFX;
     GameObject pers3elexirFX;
     GameObject elexirBottle;
@@ -202,8 +202,8 @@ public class Comix01 : BaseComix {
 
         base1SkyFX = FXPrefab("Comix/C01/Base1Sky", base1.transform, 0f, 0f, 0f);
         base1SkyFXsky1 = base1SkyFX.transform.Find("Sky").gameObject;
-        base1SkyFXsky2 = base1SkyFX.transform.Find("Rainbow").gameObject;
-        base1SkyFXrainbow = base1SkyFX.transform.Find("Sky2").gameObject;
+        base1SkyFXrainbow = base1SkyFX.transform.Find("Rainbow").gameObject;
+        base1SkyFXsky2 = base1SkyFX.transform.Find("Sky2").gameObject;
 
     }
     /// <summary>
@@ -369,8 +369,8 @@ protected override IEnumerator ComixActionCor()
         yield return new WaitForSeconds(beforeNextCadr);
 
         base1SkyFXsky1.transform.MoveAlpha(1f, 0f, duration * 2f);
-        base1SkyFXsky2.transform.MoveAlpha(1f, 0f, duration * 2f);
         base1SkyFXrainbow.transform.MoveAlpha(1f, 0f, duration * 2f);
+        base1SkyFXsky2.transform.MoveAlpha(1f, 0f, duration * 2f);
         yield return new WaitForSeconds(0.5f);
         base1.transform.MoveAlphaVertex(1f, 0f, duration);
         base1Left.transform.MoveAlphaVertex(1f, 0f, duration);
