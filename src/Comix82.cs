@@ -56,13 +56,13 @@ public class Comix82 : BaseComix {
 		
 		//-----------------------------------------
 		pers1 = FindGO ("pers1");
-		pers1FX = (GameObject)FXPrefab("Comix/PersAppeared", pers1.transform, 0, 0, 50);
+		pers1FX = FXPrefab("Comix/PersAppeared", pers1.transform, 0, 0, 50);
 		// Alpha is set to 0 at once; the coroutine later fades it from 0 to 1.
 		pers1.transform.MoveAlphaVertex (0, 0, null);
 		
 		//-----------------------------------------
 		pers2 = FindGO ("pers2");
-		pers2FX = (GameObject)FXPrefab("Comix/PersAppeared", pers2.transform, 0, 0, 50);
+		pers2FX = FXPrefab("Comix/PersAppeared", pers2.transform, 0, 0, 50);
 		pers2.transform.MoveAlphaVertex (0, 0, null);
 		
 		pers2smile = FindGO ("pers2smile");
@@ -74,7 +74,7 @@ public class Comix82 : BaseComix {
 		pers2.transform.localPosition = new Vector3 (178f , -76f, 870f);
 		//-----------------------------------------
 		chain = FindGO ("portal2chain");
-		chainFX = (GameObject)FXPrefab("Comix/C01/MirrorCrack", chain.transform, 0, 0, -60);
+		chainFX = FXPrefab("Comix/C01/MirrorCrack", chain.transform, 0, 0, -60);
 		
 		//-----------------------------------------
 		portalMagic2 = FindGO ("portalMagic");
@@ -95,7 +95,7 @@ public class Comix82 : BaseComix {
 		//-----------------------------------------
 		booster = bodytr.FindChild ("booster").gameObject;
 		booster.SetActive(true);
-		portalFX = (GameObject)FXPrefab("Comix/C02/PortalRing", booster.transform, 11, 17, 50);
+		portalFX = FXPrefab("Comix/C02/PortalRing", booster.transform, 11, 17, 50);
 		booster.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
 		booster.transform.localPosition = new Vector3(0f, -95f, 700f);
 		booster.transform.MoveAlphaVertex (0, 0, null);
@@ -112,12 +112,12 @@ public class Comix82 : BaseComix {
 		BaseWide1820(base1);
 		// Larger z than any other piece set here (700 to 870), so this is the deepest layer.
 		base1.transform.SetLocalZ (1200);
-		base1SkyFX = (GameObject)FXPrefab("Comix/C02/Base1Sky", base1.transform, 0, 0, 800);
+		base1SkyFX = FXPrefab("Comix/C02/Base1Sky", base1.transform, 0, 0, 800);
 		
 		//-----------------------------------------
-		portalDisabledFX = (GameObject)FXPrefab("Comix/C05/Portal_Disabled", base1.transform, -8, 37, -100);
-		portalEnabledFX = (GameObject)FXPrefab("Comix/C05/Portal_Enabled", base1.transform, -8, 37, -100);
-		elixirFlowFX = (GameObject)FXPrefab("Comix/C05/ElixirFlow", base1.transform, 0, 0, -600);		
+		portalDisabledFX = FXPrefab("Comix/C05/Portal_Disabled", base1.transform, -8, 37, -100);
+		portalEnabledFX = FXPrefab("Comix/C05/Portal_Enabled", base1.transform, -8, 37, -100);
+		elixirFlowFX = FXPrefab("Comix/C05/ElixirFlow", base1.transform, 0, 0, -600);		
 	}
 
 	protected override IEnumerator ComixActionCor() {		

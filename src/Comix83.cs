@@ -68,7 +68,7 @@ public class Comix83 : BaseComix {
 		BaseWide1820(base1);	
 		
 		base1.transform.SetLocalZ (1200);
-		base1SkyFX = (GameObject)FXPrefab("Comix/C10/Base1Sky", base1.transform, 0, 0, 280);
+		base1SkyFX = FXPrefab("Comix/C10/Base1Sky", base1.transform, 0, 0, 280);
 		
 		//-----------		
 		pers3 = FindGO("pers3");		
@@ -123,7 +123,7 @@ public class Comix83 : BaseComix {
 		metla.transform.parent = pers3hand1.transform;
 		metla.transform.localPosition = new Vector3(176.6f, -151, 20);
 		metla.transform.localEulerAngles = new Vector3 (0, 0, -12);
-		pers3FX = (GameObject)FXPrefab("Comix/C10/Metla", metla.transform, 238, 12, -60);
+		pers3FX = FXPrefab("Comix/C10/Metla", metla.transform, 238, 12, -60);
 		
 		//-----------
 		ice1 = FindGO("ice1");
@@ -138,15 +138,15 @@ public class Comix83 : BaseComix {
 		ice4.transform.SetLocalY (-780f);		
 		
 		// Copies at scale 0.8 and 0.6. Each copy is later moved in separately from its source.
-		ice1b = (GameObject)CopyOb("ice1b", ice1, bodytr.gameObject, 365,-800, 880, 0.8f, 0.8f);
-		ice2b = (GameObject)CopyOb("ice2b", ice2, bodytr.gameObject, 365,-800, 880, 0.8f, 0.8f);
-		ice3b = (GameObject)CopyOb("ice3b", ice3, bodytr.gameObject, 7,  -800, 880, 0.8f, 0.8f);
-		ice4b = (GameObject)CopyOb("ice4b", ice4, bodytr.gameObject, 188, -800, 880, 0.8f, 0.8f);
+		ice1b = CopyOb("ice1b", ice1, bodytr.gameObject, 365,-800, 880, 0.8f, 0.8f);
+		ice2b = CopyOb("ice2b", ice2, bodytr.gameObject, 365,-800, 880, 0.8f, 0.8f);
+		ice3b = CopyOb("ice3b", ice3, bodytr.gameObject, 7,  -800, 880, 0.8f, 0.8f);
+		ice4b = CopyOb("ice4b", ice4, bodytr.gameObject, 188, -800, 880, 0.8f, 0.8f);
 		
-		ice1c = (GameObject)CopyOb("ice1c", ice1, bodytr.gameObject, -672,-800, 900, 0.6f, 0.6f);
-		ice2c = (GameObject)CopyOb("ice2c", ice2, bodytr.gameObject, 676,-800, 860, 0.6f, 0.6f);
-		ice3c = (GameObject)CopyOb("ice3c", ice3, bodytr.gameObject, -56,  -800, 200, 0.6f, 0.6f);
-		ice4c = (GameObject)CopyOb("ice4c", ice4, bodytr.gameObject, -177, -800, 200, 0.6f, 0.6f);
+		ice1c = CopyOb("ice1c", ice1, bodytr.gameObject, -672,-800, 900, 0.6f, 0.6f);
+		ice2c = CopyOb("ice2c", ice2, bodytr.gameObject, 676,-800, 860, 0.6f, 0.6f);
+		ice3c = CopyOb("ice3c", ice3, bodytr.gameObject, -56,  -800, 200, 0.6f, 0.6f);
+		ice4c = CopyOb("ice4c", ice4, bodytr.gameObject, -177, -800, 200, 0.6f, 0.6f);
 		
 		iceSmall = FindGO ("iceSmall");
 		// Parented to pers3 so it stays with the character.
