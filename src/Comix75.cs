@@ -174,13 +174,13 @@ public class Comix75 : BaseComix
         boosterFX.SendMessage("StartEmit1", 9.999991E+06f);
         // PingPong with 1.8 s per leg keeps moving the chest between its spot and 8 units lower,
         // e.g. y -100 → -108 → -100.
-        TweenPosition swarmT = UITweener.Begin<TweenPosition>(booster, 1.8f, 0);
-        swarmT.method = UITweener.Method.EaseInOut;
-        swarmT.style = UITweener.Style.PingPong;
+        TweenPosition boosterT = UITweener.Begin<TweenPosition>(booster, 1.8f, 0);
+        boosterT.method = UITweener.Method.EaseInOut;
+        boosterT.style = UITweener.Style.PingPong;
         // from and to are read from the chest's current position, so the bob is relative to
         // wherever the chest sits when it starts.
-        swarmT.from = new Vector3(booster.transform.localPosition.x, booster.transform.localPosition.y, booster.transform.localPosition.z);
-        swarmT.to = new Vector3(booster.transform.localPosition.x, booster.transform.localPosition.y - 8, booster.transform.localPosition.z);
+        boosterT.from = new Vector3(booster.transform.localPosition.x, booster.transform.localPosition.y, booster.transform.localPosition.z);
+        boosterT.to = new Vector3(booster.transform.localPosition.x, booster.transform.localPosition.y - 8, booster.transform.localPosition.z);
 
         // Waits beforeText + 2 × duration after the chest appears before the second balloon, so
         // the chest's two-duration fade has finished.
