@@ -190,7 +190,7 @@ public class Gotcha : BaseWindow
 		TweenAlpha.Begin(opennedWdg.gameObject, tmHide, 0, 0);
 		// Resetting waits 0.05 s past the fade-out, so the chests are invisible while they snap
 		// back.
-		CommonExtensions.WaitCor(this, tmHide + .05f, delegate() {
+		this.WaitCor(tmHide + .05f, delegate() {
 			Transform safetr = chest1Wdg.transform.FindChild("SafeCon/Safe2");
 			// This undoes the safe's open animation and the fade that ShowChestReward applied.
 			safetr.localPosition = new Vector3(-2,107,0);
@@ -219,7 +219,7 @@ public class Gotcha : BaseWindow
 			tw1.from = 0f;
 			TweenAlpha.Begin(chest1Wdg.gameObject, tmHide, 1, 0);
 			TweenAlpha.Begin(chest2Wdg.gameObject, tmHide, 1, 0);
-			CommonExtensions.WaitCor(this, tmHide, delegate() {
+			this.WaitCor(tmHide, delegate() {
 				canOpenChest = true;
 			});
 		});
@@ -258,7 +258,7 @@ public class Gotcha : BaseWindow
 		
 		// 0.8 s is just past both the chest move (0.25 delay + 0.5) and the panel fade (0.35 delay
 		// + 0.35).
-		CommonExtensions.WaitCor(this, 0.8f, delegate() {
+		this.WaitCor(0.8f, delegate() {
 			NGUITools.SetActive( needOpenWdg.gameObject, false );
 			StartCoroutine ( PrepareTexturesCor( chest1Wdg.transform, info, persInfo ) );
 		});
@@ -311,7 +311,7 @@ public class Gotcha : BaseWindow
                 this.lastBuyPers = persInfo.pers;
             }
 			
-			CommonExtensions.WaitCor(this, 0.8f, delegate() {
+			this.WaitCor(0.8f, delegate() {
 				needOpenWdg.gameObject.SetActive( false );
 				StartCoroutine ( PrepareTexturesCor( chest2Wdg.transform, info, persInfo ) );
 			});
@@ -431,27 +431,27 @@ public class Gotcha : BaseWindow
 
 			TweenPosition.Begin(findgo, tmFirstStart, findpos);
 			TweenScale.Begin(findgo, tmFirstStart, Vector3.one);
-			CommonExtensions.WaitCor(this, tmFirstStart, delegate() {
+			this.WaitCor(tmFirstStart, delegate() {
 				TweenScale.Begin(findgo, 0.15f, new Vector3(1.2f, 1.2f, 1f));
 			});
 			tmFirstStart+=0.25f;
 			
-			CommonExtensions.WaitCor(this, tmFirstStart, delegate() {
+			this.WaitCor(tmFirstStart, delegate() {
 				TweenScale.Begin(findgo, 0.15f, Vector3.one);
 			});
 			tmFirstStart+=0.25f;
 				
-			CommonExtensions.WaitCor(this, tmFirstStart, delegate() {
+			this.WaitCor(tmFirstStart, delegate() {
 				TweenScale.Begin(findgo, 0.15f, new Vector3(1.2f, 1.2f, 1f));
 			});
 			tmFirstStart+=0.25f;	
 
-			CommonExtensions.WaitCor(this, tmFirstStart, delegate() {
+			this.WaitCor(tmFirstStart, delegate() {
 				TweenScale.Begin(findgo, 0.15f, Vector3.zero);
 			});
 			tmFirstStart+=0.25f;	
 
-			CommonExtensions.WaitCor(this, tmFirstStart, delegate() {
+			this.WaitCor(tmFirstStart, delegate() {
 				NGUITools.SetActive(findgo, false);
 			});
 			
@@ -491,7 +491,7 @@ public class Gotcha : BaseWindow
 			
 			// Item n starts at 0.25*n + tmFirstStart. For example, the third item (n=2) after a
 			// pers banner starts at 0.5 + 1.5 = 2.0 s.
-			CommonExtensions.WaitCor(this, startCurrentItematTm*curnum+tmFirstStart, delegate() {
+			this.WaitCor(startCurrentItematTm*curnum+tmFirstStart, delegate() {
 				NGUITools.SetActive(go, true);
 				texturetr.GetComponent<LoadTextureFromSA>().SetPath(Utilites.GetBonusPath(listbonus[index].bonus), new MBCallback( this, delegate() {
 					NGUITools.SetActive(labeltr.gameObject, false);
@@ -518,7 +518,7 @@ public class Gotcha : BaseWindow
 			Transform labeltr = tr.FindChild("Label");
 			Transform texturetr = tr.FindChild("Texture");
 			
-			CommonExtensions.WaitCor(this, startCurrentItematTm*curnum+tmFirstStart, delegate() {
+			this.WaitCor(startCurrentItematTm*curnum+tmFirstStart, delegate() {
 				NGUITools.SetActive(go, true);
 				texturetr.GetComponent<LoadTextureFromSA>().SetPath(Utilites.GetAmuletPath(listamulet[index].amulet), new MBCallback( this, delegate() {
 					NGUITools.SetActive(labeltr.gameObject, false);
@@ -545,7 +545,7 @@ public class Gotcha : BaseWindow
 			Transform texturetr = tr.FindChild("Texture");
 			labeltr.gameObject.SetActive(false);
 			
-			CommonExtensions.WaitCor(this, startCurrentItematTm*curnum+tmFirstStart, delegate() {
+			this.WaitCor(startCurrentItematTm*curnum+tmFirstStart, delegate() {
 				NGUITools.SetActive(go, true);
 				texturetr.GetComponent<LoadTextureFromSA>().SetPath(Utilites.GetMoneyPath(), new MBCallback( this, delegate() {
 					labeltr.gameObject.SetActive(true);
@@ -568,7 +568,7 @@ public class Gotcha : BaseWindow
 			Transform texturetr = tr.FindChild("Texture");
 			labeltr.gameObject.SetActive(false);
 			
-			CommonExtensions.WaitCor(this, startCurrentItematTm*curnum+tmFirstStart, delegate() {
+			this.WaitCor(startCurrentItematTm*curnum+tmFirstStart, delegate() {
 				NGUITools.SetActive(go, true);
 				texturetr.GetComponent<LoadTextureFromSA>().SetPath(Utilites.GetSoftPath(SoftType.soft1), new MBCallback( this, delegate() {
 					labeltr.gameObject.SetActive(true);
@@ -591,7 +591,7 @@ public class Gotcha : BaseWindow
 			Transform texturetr = tr.FindChild("Texture");
 			labeltr.gameObject.SetActive(false);
 			
-			CommonExtensions.WaitCor(this, startCurrentItematTm*curnum+tmFirstStart, delegate() {
+			this.WaitCor(startCurrentItematTm*curnum+tmFirstStart, delegate() {
 				NGUITools.SetActive(go, true);
 				texturetr.GetComponent<LoadTextureFromSA>().SetPath(Utilites.GetSoftPath(SoftType.soft2), new MBCallback( this, delegate() {
 					labeltr.gameObject.SetActive(true);
@@ -613,7 +613,7 @@ public class Gotcha : BaseWindow
 			Transform texturetr = tr.FindChild("Texture");
 			labeltr.gameObject.SetActive(false);
 			
-			CommonExtensions.WaitCor(this, startCurrentItematTm*curnum+tmFirstStart, delegate() {
+			this.WaitCor(startCurrentItematTm*curnum+tmFirstStart, delegate() {
 				NGUITools.SetActive(go, true);
 				texturetr.GetComponent<LoadTextureFromSA>().SetPath(persInfo.Get128Path(), new MBCallback( this, delegate() {
 					NGUITools.SetActive(labeltr.gameObject, false);
@@ -627,7 +627,7 @@ public class Gotcha : BaseWindow
 		
 		// Opening stays locked until 0.5 s after the last item has started. For example, 4 items
 		// after a pers banner unlock at 0.5 + 1.0 + 1.5 = 3.0 s.
-		CommonExtensions.WaitCor(this, 0.5f + startCurrentItematTm*curnum+tmFirstStart, delegate() {
+		this.WaitCor(0.5f + startCurrentItematTm*curnum+tmFirstStart, delegate() {
 			canOpenChest = true;
 		});
 		
@@ -758,14 +758,14 @@ public class Gotcha : BaseWindow
 		if (showReward) 
 		{
 			// showReward is cleared before OpenChest1, so one watched video opens one chest.
-			CommonExtensions.WaitCor(this, timeToWait, delegate() {
+			this.WaitCor(timeToWait, delegate() {
 				showReward = false;
 				canCloseWindow = true;
 				OpenChest1();
 			});
 		} else
 		{
-			CommonExtensions.WaitCor(this, timeToWait, delegate() {
+			this.WaitCor(timeToWait, delegate() {
 				canCloseWindow = true;
 			});
 		}

@@ -608,7 +608,7 @@ public class Surprice2 : BaseWindow
                 var persInfo = TableMgr.instance.persarr.Find((el) => el.pers == viewInfo.pers);
                 avatar.SetPers(persInfo);
                 avatar.SetMimic(MimicType.Joy);
-                TweenSettingsExtensions.OnComplete(TweenSettingsExtensions.SetEase(ShortcutExtensions.DOLocalMove(curitemgo.transform, new Vector3(0, 469f), tmMove), Ease.OutBack), () =>
+                curitemgo.transform.DOLocalMove(new Vector3(0, 469f), tmMove).SetEase(Ease.OutBack).OnComplete(() =>
                 {
                     NGUITools.SetActive(labelpers, true);
                     TweenAlpha ta;
@@ -638,7 +638,7 @@ public class Surprice2 : BaseWindow
                 var rtween = UITweener.Begin<TweenRotation>(curitemgo, tmMove / 3, 0);
                 rtween.to = new Vector3(0, 0, 360);
                 rtween.style = UITweener.Style.Loop;
-                TweenSettingsExtensions.OnComplete(TweenSettingsExtensions.SetEase(ShortcutExtensions.DOLocalMove(curitemgo.transform, new Vector3(-278f, 469f), tmMove), Ease.OutBack), () =>
+                curitemgo.transform.DOLocalMove(new Vector3(-278f, 469f), tmMove).SetEase(Ease.OutBack).OnComplete(() =>
                 {
                     Destroy(rtween);
                     curitemgo.transform.localEulerAngles = Vector3.zero;

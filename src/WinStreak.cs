@@ -70,7 +70,7 @@ public class WinStreak : BaseWindow
         labelDesc.text = Localization.Get("taptoknow");
 
         // Drag handlers are added 1.5 s after Init, not at once.
-        CommonExtensions.WaitCor(this, 1.5f, () => EnableDrag());
+        this.WaitCor(1.5f, () => EnableDrag());
     }
 
     void OnInitializeItem(GameObject go, int wrapIndex, int realIndex)
