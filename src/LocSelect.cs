@@ -172,7 +172,6 @@ public class LocSelect : BaseWindow
 		{
 			var ctr = this.gridcomixtr.GetChild(i);
 			var page = i;
-			ctr = this.gridcomixtr.GetChild(i);
 			var btn = ctr.GetComponent<UIButton>();
 			btn.onClick.Clear();
 			btn.onClick.Add(new EventDelegate(() => {
@@ -194,7 +193,6 @@ public class LocSelect : BaseWindow
 		{
 			var ctr = this.gridloctr.GetChild(i);
 			var page = i;
-			ctr = this.gridloctr.GetChild(i);
 			var btn = ctr.GetComponent<UIButton>();
 			btn.onClick.Clear();
 			btn.onClick.Add(new EventDelegate(() => {
@@ -272,7 +270,6 @@ public class LocSelect : BaseWindow
 		{
 			var ctr = grid.GetChild(i);
 			var page = i;
-			ctr = grid.GetChild(i);
 			var btn = ctr.GetComponent<UIButton>();
 			
 			btn.onClick.Clear();

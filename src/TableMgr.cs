@@ -296,17 +296,7 @@ public partial class TableMgr : MonoBehaviour
         instance.constarr = _instance.GetCSVArray<ConstInfo>("Tables/ConstInfo");
         instance.storearr = _instance.GetCSVArray<StoreInfo>("Tables/StoreInfo");
         instance.storespecialarr = _instance.GetCSVArray<StoreSpecialInfo>("Tables/StoreSpecialInfo");
-        // Sorted ascending by gamecount read as an int. Each GetCSVArray call hands back a new
-        // list, so the sort has to follow every load of storearr, as it does at the two later
-        // loads.
-        instance.storearr.Sort((StoreInfo el1, StoreInfo el2) => { return ObjectToInt(el1.gamecount).CompareTo(ObjectToInt(el2.gamecount)); });
-        instance.specialstruct = _instance.GetCSVArray<StructInfo>("Tables/SpecialStructure");
-        instance.constarr = _instance.GetCSVArray<ConstInfo>("Tables/ConstInfo");
-        instance.storearr = _instance.GetCSVArray<StoreInfo>("Tables/StoreInfo");
-        instance.storearr.Sort((StoreInfo el1, StoreInfo el2) => { return ObjectToInt(el1.gamecount).CompareTo(ObjectToInt(el2.gamecount)); });
-        instance.specialstruct = _instance.GetCSVArray<StructInfo>("Tables/SpecialStructure");
-        instance.constarr = _instance.GetCSVArray<ConstInfo>("Tables/ConstInfo");
-        instance.storearr = _instance.GetCSVArray<StoreInfo>("Tables/StoreInfo");
+        // Sorted ascending by gamecount read as an int.
         instance.storearr.Sort((StoreInfo el1, StoreInfo el2) => { return ObjectToInt(el1.gamecount).CompareTo(ObjectToInt(el2.gamecount)); });
         instance.specialofferarr = _instance.GetCSVArray<SpecialOfferInfo>("Tables/SpecialOffer2");
         instance.specialofferstartarr = _instance.GetCSVArray<SpecialOfferStartInfo>("Tables/SpecialOffer2Start");
